@@ -10,7 +10,6 @@ using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.Misc;
 using VALVOBEX.Labs;
-using VALVOBEX.Process;
 
 namespace VALVOBEX.QuickView
 {
