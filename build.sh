@@ -17,6 +17,8 @@ build() {
     # A copy of mono's config whose gdiplus maps reach the win32 stand-in (see DESIGN: HBITMAP table)
     sed -e 's#target="[^"]*libgdiplus[^"]*"#target="'"$ROOT"'/bin/libwin32.so"#g' /etc/mono/config > bin/mono-config
     dotnet build QuickView.slnx -nologo -v q -clp:ErrorsOnly
+    # The tests run QuickView's classes from tests/bin: the same library file (one HBITMAP table)
+    if [ -d tests/bin ]; then ln -sf "$ROOT/bin/libwin32.so" tests/bin/libwin32.so; fi
 }
 
 runenv() {

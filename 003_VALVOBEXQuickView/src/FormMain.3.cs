@@ -123,7 +123,7 @@ namespace VALVOBEX.QuickView
 			bool imageToPaste;
 			
 			//Check if the clipboard contains an image.
-			imageToPaste = Clipboard.GetDataObject().GetDataPresent(DataFormats.FileDrop);
+			imageToPaste = Clipboard.ContainsFileDropList();
 			ultraToolbarsManager.Tools["Paste"].SharedProps.Enabled = imageToPaste;
 		}		
 		

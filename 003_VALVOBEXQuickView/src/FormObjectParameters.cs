@@ -90,7 +90,6 @@ namespace VALVOBEX.QuickView
 			// 
 			// buttonOK
 			// 
-			this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.buttonOK.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonOK.Location = new System.Drawing.Point(64, 168);
 			this.buttonOK.Name = "buttonOK";
@@ -280,6 +279,8 @@ namespace VALVOBEX.QuickView
 			if (status) status = ValidateAtmTemp();
 			if (status) status = ValidateRelHum();
 			if (status) status = ValidateDistance();
+			// OK is set only here: Mono closes a dialog as soon as a button's DialogResult is applied.
+			if (status) DialogResult = DialogResult.OK;
 		}
 
 		#endregion

@@ -18,8 +18,8 @@ namespace VALVOBEX.QuickView
 		#region Construction
 
 		/// <summary>
-		/// Starts this instance's UDP listener thread before returning. The thread keeps running
-		/// until a socket error or Dispose.
+		/// Creates this instance's UDP listener thread; setting CameraIP starts it. The thread keeps
+		/// running until a socket error or Dispose.
 		/// </summary>
 		public TeldaVoera(string driveLetter, string name)
 		{
@@ -30,7 +30,6 @@ namespace VALVOBEX.QuickView
 			cameraName = name;
 
 			listenThread = new Thread(new ThreadStart(ListenThreadFunc));
-			listenThread.Start();
 		}
 
 		#endregion
@@ -54,7 +53,8 @@ namespace VALVOBEX.QuickView
 		public string DriveLetter {get{return driveLetter;}}
 		public string CameraName {get{return cameraName;}}
 		public string CameraIP {get{return cameraIP;}
-								set{cameraIP = value;}}
+								set{cameraIP = value;
+									if (listenThread.ThreadState == ThreadState.Unstarted) listenThread.Start();}}
 
 		#endregion
 
@@ -575,13 +575,11 @@ namespace VALVOBEX.QuickView
 				catch (SocketException)
 				{
 					// Any exception ends the loop and the thread, with no retry.
-					listenSocket.Shutdown(SocketShutdown.Both);
 					listenSocket.Close();
 					break;
 				}
 				catch
 				{
-					listenSocket.Shutdown(SocketShutdown.Both);
 					listenSocket.Close();
 					break;
 				}

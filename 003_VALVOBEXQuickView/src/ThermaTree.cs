@@ -391,7 +391,7 @@ using UltraTree_Drag_and_Drop_CS;
 				// Add a node to the top level tree for "My Pictures"
 				nodeMyPictures = new UltraTreeNode(System.Guid.NewGuid().ToString(), sMyPicsName);
 				nodeMyPictures.Override.NodeAppearance.Image = (int)ThermaTreeImages.MyPictures;
-				nodeMyPictures.Tag = sMyPicsPath.ToLower();
+				nodeMyPictures.Tag = sMyPicsPath;
 				
 				// Add to root
 				nodeTreeRoot.Nodes.Add(nodeMyPictures);
@@ -423,7 +423,7 @@ using UltraTree_Drag_and_Drop_CS;
 				{
 					UltraTreeNode node = new UltraTreeNode(System.Guid.NewGuid().ToString(), this.camera.CameraName);
 
-					node.Tag = this.camera.DriveLetter.ToLower();
+					node.Tag = this.camera.DriveLetter;
 
 					node.Override.NodeAppearance.Image = (int)ThermaTreeImages.Camera;
 
@@ -814,7 +814,7 @@ using UltraTree_Drag_and_Drop_CS;
 					UltraTreeNode node = new UltraTreeNode(guid.ToString(), this.camera.CameraName);
 
 					node.Override.NodeAppearance.Image = (int)ThermaTreeImages.Camera;
-					node.Tag = this.camera.DriveLetter.ToLower();
+					node.Tag = this.camera.DriveLetter;
 
 					this.nodeTreeRoot.Nodes.Add(node);
 
@@ -1049,7 +1049,7 @@ using UltraTree_Drag_and_Drop_CS;
 			UltraTreeNode newSC = new UltraTreeNode(System.Guid.NewGuid().ToString(), displayName);
 			if (newSC != null)
 			{
-				newSC.Tag = folder.ToLower();
+				newSC.Tag = folder;
 				newSC.Override.NodeAppearance.Image = (int)ThermaTreeImages.ShortCut;
 
 				nodeTreeRoot.Nodes.Add(newSC);
@@ -1119,7 +1119,7 @@ using UltraTree_Drag_and_Drop_CS;
 							// Add it
 							Guid guid = Guid.NewGuid();
 							nextNode = new UltraTreeNode(guid.ToString(), Path.GetFileNameWithoutExtension(oneFile));
-							nextNode.Tag = oneFile.ToLower();
+							nextNode.Tag = oneFile;
 							nextNode.Override.NodeAppearance.Image = (int)ThermaTreeImages.ClosedFolder;
 							nextNode.Override.SelectedNodeAppearance.Image = (int)ThermaTreeImages.OpenFolder;
 							nodeCurrent.Nodes.Add(nextNode);
@@ -1408,7 +1408,7 @@ using UltraTree_Drag_and_Drop_CS;
 				}
 				UltraTreeNode folderNode = new UltraTreeNode(System.Guid.NewGuid().ToString(), Path.GetFileNameWithoutExtension(e.FullPath));
 
-				folderNode.Tag = e.FullPath.ToLower();
+				folderNode.Tag = e.FullPath;
 				folderNode.Override.NodeAppearance.Image = (int)ThermaTreeImages.ClosedFolder;
 				folderNode.Override.SelectedNodeAppearance.Image = (int)ThermaTreeImages.OpenFolder;
 				topNode.Nodes.Add(folderNode);
@@ -1453,10 +1453,10 @@ using UltraTree_Drag_and_Drop_CS;
 		{
 			if (node.Tag != null)
 			{
-				string tag = node.Tag.ToString().ToLower();
+				string tag = node.Tag.ToString();
 				// A plain substring replace, so an old path appearing anywhere inside a tag is
 				// replaced, not only as a prefix.
-				node.Tag = tag.Replace(oldPath.ToLower(), newPath.ToLower());
+				node.Tag = tag.Replace(oldPath, newPath);
 			}
 			foreach (UltraTreeNode subNode in node.Nodes)
 			{
