@@ -6,7 +6,7 @@
 set -e
 cd "$(dirname "$0")"
 ROOT=$PWD
-XUNIT=$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
+XUNIT=$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472
 
 build() {
     mkdir -p bin
@@ -33,9 +33,12 @@ case "$1" in
     test)
         build
         runenv
+        mono bin/Installer.exe >/dev/null
+        # The runner sits next to Tests.dll so that Application.StartupPath is the program's folder
+        cp "$XUNIT"/xunit.* tests/bin/
         cd tests/bin
         set +e
-        xrun mono "$XUNIT" Tests.dll -parallel none -noshadow | tee test.log
+        xrun mono xunit.console.exe Tests.dll -parallel none -noshadow | tee test.log
         rc=${PIPESTATUS[0]}
         sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' test.log |
             while read t e f s; do echo "$((t-e-f-s)) passed, $((e+f)) failed, $s skipped"; done
