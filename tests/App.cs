@@ -31,6 +31,8 @@ namespace Tests
 			ThermaRegistry.SetViewType(view);
 			ThermaRegistry.SetSortBy(0);
 			ThermaRegistry.SetWindowState(FormWindowState.Normal);
+			ThermaRegistry.SetWindowRect(new System.Drawing.Rectangle(10, 10, 1000, 700));
+			ThermaRegistry.SetSplitterPos(180);
 			Form = new FormMain();
 			Call("PreLoad");
 			Form.Show();

@@ -47,7 +47,11 @@ namespace VALVOBEX.QuickView
 					if (treeFolders.GetCameraDriveLetter().Length > 0)
 						ShowCameraConnectedForm(true);
 					else if (serialCom.Transfer(destFolder))
+					{
+						if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+							treeFolders.RefreshTree();
 						treeFolders.SelectFolderExpand(destFolder);
+					}
 					break;
 				}
 				case "Save":				irImage.Save();						break;

@@ -61,7 +61,6 @@ namespace VALVOBEX.QuickView
 			// 
 			// buttonOK
 			// 
-			this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.buttonOK.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonOK.Location = new System.Drawing.Point(120, 56);
 			this.buttonOK.Name = "buttonOK";

@@ -717,7 +717,7 @@ using UltraTree_Drag_and_Drop_CS;
 					string folder = selectedPath;
 					int pos = -1;
 					//remove the drive letter off the front
-					pos = folder.LastIndexOf('\\');
+					pos = folder.LastIndexOf(Path.DirectorySeparatorChar);
 					if(pos != -1)
 					{
 						if(pos == (folder.Length - 1))
@@ -1236,7 +1236,7 @@ using UltraTree_Drag_and_Drop_CS;
 								// An existing camera object is reused and only its IP is updated.
 								if (this.camera == null)
 								{
-									this.camera = new TeldaVoera(c + @":\", cameraName as string);
+									this.camera = new TeldaVoera(Environment.OSVersion.Platform == PlatformID.Win32NT ? c + @":\" : driveLetter as string, cameraName as string);
 								}
 								this.camera.CameraIP = cameraIP as string;
 

@@ -2,7 +2,7 @@
 //   mono Camera.exe FOLDER SAMPLE
 // FOLDER is the camera's image folder (what the PC sees as the camera drive, camera path "28.0/images"),
 // SAMPLE an IR image that a 'store an image' command copies into FOLDER as IR_nnnn.<ext>.
-// On start it enters itself in the camera map (HKCU ...\TeldaVo Connect\Map\Camera: "X:" = FOLDER,
+// On start it enters itself in the camera map (HKCU ...\TeldaVo Connect\Map\Camera: "Z:" = FOLDER,
 // "CAMIP" = 127.0.0.1), as the connection software does for a connected camera. It answers the resource
 // protocol on 127.0.0.1:22136, one frame per connection: 33 create instance (class "appl.fileWatch"),
 // 17 write data (instance ".path", ".periodTime", and ".image.file.autostore"), 160 add subscription
@@ -51,7 +51,7 @@ namespace VALVOBEX.QuickView
 			sample = args[1];
 
 			RegistryKey key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\VALVOBEX Systems\TeldaVo Connect\Map\Camera");
-			key.SetValue("X:", folder);
+			key.SetValue("Z:", folder);
 			key.SetValue("CAMIP", "127.0.0.1");
 			key.Close();
 

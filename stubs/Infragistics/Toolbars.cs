@@ -326,7 +326,6 @@ namespace Infragistics.Win.UltraWinToolbars
 					strip.BackColor = bar.Settings.DockedAppearance.BackColor;
 					BackColor = Color.Transparent;
 				}
-				strip.ImageList = manager.ImageListSmall;
 				strip.Dock = dockedPosition == DockedPosition.Left || dockedPosition == DockedPosition.Right ? DockStyle.Left : DockStyle.Top;
 				manager.Fill(strip.Items, bar.Tools, bar.IsMainMenuBar);
 				Controls.Add(strip);
@@ -413,10 +412,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (!RaiseBeforeToolDropdown(tool))
 				return;
 			if (popup == null)
-			{
 				popup = new ContextMenuStrip();
-				popup.ImageList = ImageListSmall;
-			}
 			Fill(popup.Items, tool.Tools, true);
 			popup.Show(location);
 		}
@@ -446,7 +442,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			foreach (ToolBase t in AllRoots())
 			{
-				if (t.SharedProps.Shortcut != Shortcut.None && (Keys)t.SharedProps.Shortcut == e.KeyData && t.SharedProps.Enabled)
+				if (t.SharedProps.Shortcut != Shortcut.None && (Keys)t.SharedProps.Shortcut == e.KeyData && t.SharedProps.Enabled && t.SharedProps.Visible)
 				{
 					e.Handled = true;
 					Click(t);
@@ -490,7 +486,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (menu != null)
 			{
 				ToolStripDropDownItem dropDown = onMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
-				dropDown.DropDown.ImageList = ImageListSmall;
 				Fill(dropDown.DropDownItems, menu.Tools, true);
 				dropDown.DropDownOpening += delegate
 				{
