@@ -233,6 +233,9 @@ namespace VALVOBEX.QuickView
 		{
 			if (listViewImages.ViewType != ThumbnailView.VIEW_SINGLEIMAGE)
 				return;
+			// Under Mono a child's wheel reaches the form as well; the visual image and the viewer step by themselves.
+			if (sender == this && (visualImage.ContainsFocus || axCNexIRViewer.ContainsFocus))
+				return;
 			if (e.Delta > 0)
 				listViewImages.PrevImage();
 			else if (e.Delta < 0)
@@ -697,7 +700,8 @@ namespace VALVOBEX.QuickView
 			if (printIndex < listViewImages.SelectedItems.Count)
 			{
 				ThermaListViewItem item = (ThermaListViewItem)listViewImages.SelectedItems[printIndex];
-				item.PrintImage(e, printDocument.PrintController.IsPreview);
+				// A printer graphics without a visible area (Mono's) has its origin at the page corner, as a preview's
+				item.PrintImage(e, printDocument.PrintController.IsPreview || e.Graphics.VisibleClipBounds.IsEmpty);
 			}
 			printIndex++;
 			e.HasMorePages = printIndex < listViewImages.SelectedItems.Count;

@@ -1200,6 +1200,7 @@ namespace VALVOBEX.QuickView
             // FormMain
             this.AllowDrop = true;
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+            this.AutoScale = false; // Mono would scale the restored window size by its font at every start
             this.ClientSize = new System.Drawing.Size(1078, 627);
             this.Controls.Add(this.FormMain_Fill_Panel);
             this.Controls.Add(this.styleTempBarRight);

@@ -143,6 +143,7 @@ namespace VALVOBEX.QuickView
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("$this.BackgroundImage")));
 			this.CancelButton = this.buttonRegLater;
+			this.Text = "Register";
 			this.ClientSize = new System.Drawing.Size(385, 367);
 			this.ControlBox = false;
 			this.Controls.Add(this.checkNeverShow);
@@ -155,7 +156,6 @@ namespace VALVOBEX.QuickView
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.Name = "FormRegister";
 			this.ShowInTaskbar = false;
-			this.Text = "Register";
 			this.TopMost = true;
 			this.Load += new System.EventHandler(this.FormRegister_Load);
 			this.ResumeLayout(false);

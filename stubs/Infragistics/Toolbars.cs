@@ -132,6 +132,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			set
 			{
 				StateButtonTool root = (StateButtonTool)Root;
+				bool raise = value && !root.isChecked;
 				root.isChecked = value;
 				UltraToolbarsManager m = Manager;
 				if (value && m != null && !string.IsNullOrEmpty(OptionSetKey))
@@ -144,15 +145,21 @@ namespace Infragistics.Win.UltraWinToolbars
 					}
 				}
 				Changed();
+				// Checking a tool, by a click or by code, raises its ToolClick.
+				if (raise && m != null)
+					m.RaiseToolClick(this);
 			}
 		}
 
-		internal void Click()
+		/// <summary>True when the click checked the tool (its ToolClick is raised then).</summary>
+		internal bool Click()
 		{
 			UltraToolbarsManager m = Manager;
 			OptionSet set = m == null || string.IsNullOrEmpty(OptionSetKey) ? null : m.OptionSets.Find(OptionSetKey);
-			if (!Checked || set == null || set.AllowAllUp)
-				Checked = !Checked;
+			bool was = Checked;
+			if (!was || set == null || set.AllowAllUp)
+				Checked = !was;
+			return !was && m != null;
 		}
 	}
 
@@ -322,8 +329,9 @@ namespace Infragistics.Win.UltraWinToolbars
 					strip.GripStyle = ToolStripGripStyle.Hidden;
 				if (bar.Settings.DockedAppearance != null && !bar.Settings.DockedAppearance.BackColor.IsEmpty)
 				{
+					// Mono paints a transparent ToolStrip black: the strip shows the dock area's parent colour instead.
 					strip.RenderMode = ToolStripRenderMode.System;
-					strip.BackColor = bar.Settings.DockedAppearance.BackColor;
+					strip.BackColor = bar.Settings.DockedAppearance.BackColor.A < 255 ? SystemColors.Control : bar.Settings.DockedAppearance.BackColor;
 					BackColor = Color.Transparent;
 				}
 				strip.Dock = dockedPosition == DockedPosition.Left || dockedPosition == DockedPosition.Right ? DockStyle.Left : DockStyle.Top;
@@ -453,8 +461,13 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void Click(ToolBase tool)
 		{
-			if (tool is StateButtonTool)
-				((StateButtonTool)tool).Click();
+			if (tool is StateButtonTool && ((StateButtonTool)tool).Click())
+				return;
+			RaiseToolClick(tool);
+		}
+
+		internal void RaiseToolClick(ToolBase tool)
+		{
 			if (ToolClick != null)
 				ToolClick(this, new ToolClickEventArgs(tool));
 		}

@@ -1,0 +1,189 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+using VALVOBEX.QuickView;
+
+namespace Tests
+{
+	public class OutputTests
+	{
+		const string ReporterKey = @"Software\TeldaVo\Reporter 8.0";
+
+		/// <summary>The number of pages of a PDF file (pdfinfo).</summary>
+		static int Pages(string pdf)
+		{
+			Process p = Process.Start(new ProcessStartInfo("pdfinfo", "\"" + pdf + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+			string info = p.StandardOutput.ReadToEnd();
+			p.WaitForExit();
+			return int.Parse(Regex.Match(info, @"Pages:\s+(\d+)").Groups[1].Value);
+		}
+
+		/// <summary>Waits until the file exists and its size stays put.</summary>
+		static void WaitFor(string file)
+		{
+			long size = -1;
+			for (int i = 0; i < 50; i++, Thread.Sleep(200))
+			{
+				if (File.Exists(file) && new FileInfo(file).Length == size && size > 0)
+					return;
+				size = File.Exists(file) ? new FileInfo(file).Length : -1;
+			}
+		}
+
+		static App AllSelected()
+		{
+			App app = new App();
+			app.List.SelectAll();
+			App.Pump(500);
+			return app;
+		}
+
+		[Fact]
+		public void PrintSendsEachSelectedImageToThePrinter()
+		{
+			// The default printer is CUPS's PDF printer: each job lands in ~/PDF
+			DirectoryInfo pdfs = new DirectoryInfo(Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF"));
+			DateTime start = DateTime.Now.AddSeconds(-1);
+			using (App app = AllSelected())
+			{
+				App.OnDialog(f => App.Press(f, "OK"));
+				app.Click("Print");
+			}
+			FileInfo pdf = null;
+			for (int i = 0; i < 50 && pdf == null; i++, Thread.Sleep(200))
+				if (pdfs.Exists)
+					foreach (FileInfo file in pdfs.GetFiles("*.pdf"))
+						if (file.LastWriteTime > start)
+							pdf = file;
+			Assert.NotNull(pdf);
+			WaitFor(pdf.FullName);
+			// Four images; Motor's tables run past the page end, so its file info breaks onto a page of its own
+			Assert.Equal(5, Pages(pdf.FullName));
+			// The image fills the top of its page's frame
+			string png = Path.Combine(App.NewFolder(), "page");
+			Process.Start(new ProcessStartInfo("pdftoppm", "-r 20 -f 1 -l 1 -singlefile -png \"" + pdf.FullName + "\" \"" + png + "\"") { UseShellExecute = false }).WaitForExit();
+			using (System.Drawing.Bitmap page = new System.Drawing.Bitmap(png + ".png"))
+				Assert.True(page.GetPixel(page.Width * 3 / 10, page.Height / 4).GetBrightness() < 0.5);
+		}
+
+		[Fact]
+		public void SaveAsPdfWritesThePagesIntoTheNamedFile()
+		{
+			string pdf = Path.Combine(App.NewFolder(), "Report.pdf");
+			using (App app = AllSelected())
+			{
+				Assert.True(app.Toolbars.Tools["SaveAsPDF"].SharedProps.Enabled);
+				App.OnDialog(f =>
+				{
+					App.Find(f, c => c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = pdf;
+					App.Press(f, "Save");
+				});
+				app.Click("SaveAsPDF");
+			}
+			Assert.True(File.Exists(pdf));
+			Assert.Equal(5, Pages(pdf));
+		}
+
+		[Fact]
+		public void MailOpensWithTheSelectedImagesAttached()
+		{
+			string log = Path.Combine(App.NewFolder(), "mail.log");
+			Environment.SetEnvironmentVariable("QUICKVIEW_MAIL_LOG", log);
+			try
+			{
+				using (App app = new App())
+				{
+					app.Select("Motor.img");
+					app.Click("MailRecipient");
+					Assert.Equal(new string[] { "Mail opened", "Attachment: Motor.img (" + Path.Combine(app.Folder, "Motor.img") + ")" },
+						File.ReadAllLines(log));
+					foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+						if (f != app.Form)
+							f.Close();
+				}
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("QUICKVIEW_MAIL_LOG", null);
+			}
+		}
+
+		[Fact]
+		public void ReporterGetsTheChosenTemplateAndTheSelectedImages()
+		{
+			string log = Path.Combine(App.NewFolder(), "report.log");
+			Environment.SetEnvironmentVariable("QUICKVIEW_REPORT_LOG", log);
+			try
+			{
+				using (App app = AllSelected())
+				{
+					App.OnDialog(f =>
+					{
+						ListBox templates = (ListBox)App.Find(f, c => c is ListBox);
+						templates.SelectedIndex = templates.FindStringExact("IR Report with Photo");
+						App.Press(f, "OK");
+					});
+					app.Click("TeldaVoReporter");
+					WaitFor(log);
+					string[] lines = File.ReadAllLines(log);
+					Assert.Equal(5, lines.Length);
+					Assert.EndsWith("IR Report with Photo.dot - IR Report with Photo", lines[0]);
+					Assert.Equal("Image: " + Path.Combine(app.Folder, "FuseBox.img"), lines[1]);
+					Assert.Equal("Image: " + Path.Combine(app.Folder, "MotorVisual.jpg"), lines[4]);
+					// The report program stays open: end the one this test started
+					foreach (Process p in Process.GetProcesses())
+						if (File.Exists("/proc/" + p.Id + "/cmdline") && File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("Reporter.exe\0/t\0") &&
+							File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(app.Folder))
+							p.Kill();
+				}
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("QUICKVIEW_REPORT_LOG", null);
+			}
+		}
+
+		[Fact]
+		public void ReporterToolFollowsWhatIsInstalled()
+		{
+			string path, templates;
+			using (RegistryKey key = Registry.LocalMachine.OpenSubKey(ReporterKey))
+			{
+				path = (string)key.GetValue("Path");
+				templates = (string)key.GetValue("Templates");
+			}
+			try
+			{
+				// Without the Office part the tool stays, its caption loses the "..." (no dialog follows)
+				using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ReporterKey))
+					key.SetValue("VersionType", "STD");
+				using (App app = AllSelected())
+				{
+					Assert.Equal("TeldaVo Reporter", app.Toolbars.Tools["TeldaVoReporter"].SharedProps.Caption);
+					Assert.True(app.Toolbars.Tools["TeldaVoReporter"].SharedProps.Enabled);
+					// No reporter (only versions below 7.0): disabled even with images selected
+					Registry.LocalMachine.DeleteSubKeyTree(ReporterKey);
+					Registry.LocalMachine.CreateSubKey(@"Software\TeldaVo\Reporter 6.5").Close();
+					app.Call("EnableDisableMenuItems");
+					Assert.False(app.Toolbars.Tools["TeldaVoReporter"].SharedProps.Enabled);
+				}
+			}
+			finally
+			{
+				// As the installer left it
+				Registry.LocalMachine.DeleteSubKeyTree(@"Software\TeldaVo\Reporter 6.5", false);
+				using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ReporterKey))
+				{
+					key.SetValue("Path", path);
+					key.SetValue("Templates", templates);
+					key.SetValue("VersionType", "PRO");
+				}
+			}
+		}
+	}
+}
