@@ -34,6 +34,7 @@ case "$1" in
         build
         runenv
         mono bin/Installer.exe >/dev/null
+        rm -rf "${TMPDIR:-/tmp}/qvtests"
         # The runner sits next to Tests.dll so that Application.StartupPath is the program's folder
         cp "$XUNIT"/xunit.* tests/bin/
         cd tests/bin

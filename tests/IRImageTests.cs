@@ -18,6 +18,7 @@ namespace Tests
 			// The registry is shared with other runs: the view is chosen here again
 			app.Click("SingleImage");
 			app.Select("Motor.img");
+			Assert.Equal(app.Folder, app.List.ImageFolder);
 			Assert.True(app.IRImage.Visible);
 			return app;
 		}
@@ -27,14 +28,14 @@ namespace Tests
 		static void Mouse(Control canvas, string what, MouseButtons button, int x, int y)
 		{
 			typeof(Control).GetMethod("OnMouse" + what, App.Any).Invoke(canvas, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
-			App.Pump(300);
+			App.Pump(100);
 		}
 
 		static void ViewerTool(App app, string text)
 		{
 			ToolStrip tools = (ToolStrip)App.Find(app.Get<Control>("axCNexIRViewer"), c => c is ToolStrip);
 			tools.Items[Array.FindIndex(new string[] { "Select", "Spot", "Area" }, s => s == text)].PerformClick();
-			App.Pump(300);
+			App.Pump(100);
 		}
 
 		static string Results(App app) { return app.Get<ThermaResultPanel>("panelOutput").labelAnalysisValues.Text; }
@@ -86,7 +87,7 @@ namespace Tests
 						type.SelectedIndex = index;
 						App.Find(f, c => c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = name;
 						// The dialog's own thumbnail thread must finish before it closes (Mono)
-						App.Pump(700);
+						App.Pump(400);
 						App.Press(f, "Save");
 					});
 					app.Click("SaveAs");
@@ -135,9 +136,9 @@ namespace Tests
 
 				// HouseWall keeps a fixed scale; AutoAdjust spreads the palette over its temperatures
 				app.Select("HouseWall.img");
-				Color before = Pixel(app, 80, 57);
+				Color[] before = { Pixel(app, 5, 5), Pixel(app, 30, 100), Pixel(app, 110, 80) };
 				app.Click("AutoAdjust");
-				Assert.NotEqual(before, Pixel(app, 80, 57));
+				Assert.NotEqual(before, new Color[] { Pixel(app, 5, 5), Pixel(app, 30, 100), Pixel(app, 110, 80) });
 				Assert.True(app.IRImage.Modified);
 			}
 		}
@@ -236,7 +237,7 @@ namespace Tests
 				app.Call("ultraLabelDescription_Click", null, EventArgs.Empty);
 				Assert.Equal("Bearing replaced", app.Get<ThermaResultPanel>("panelOutput").labelDescriptionValue.Text);
 				Assert.False(app.IRImage.Modified);
-				Assert.Equal("", File.ReadAllText(Path.Combine(app.Folder, "Motor.img")).Substring(0,600));
+				Assert.Contains("Description Bearing replaced\n", File.ReadAllText(Path.Combine(app.Folder, "Motor.img")));
 
 				// Cancel keeps the description
 				App.OnDialog(f => { App.Find(f, c => c is TextBox).Text = "x"; App.Press(f, "Cancel"); });

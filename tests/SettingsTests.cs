@@ -135,7 +135,7 @@ namespace Tests
 			{
 				typeof(FormMain).GetMethod("PreLoad", App.Any).Invoke(form, null);
 				form.Show();
-				App.Pump(2000);
+				App.Pump(1000);
 				ThermaListView list = (ThermaListView)typeof(FormMain).GetField("listViewImages", App.Any).GetValue(form);
 				Assert.Equal(app.Folder, list.ImageFolder);
 				Assert.Equal(ThumbnailView.VIEW_SINGLEIMAGE, list.ViewType);
