@@ -11,9 +11,7 @@ XUNIT=$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472
 build() {
     mkdir -p bin
     # Windows API stand-in (stubs/win32), reached through the dllmaps of QuickView.exe.config
-    if ls stubs/win32/*.c >/dev/null 2>&1; then
-        gcc -shared -fPIC -O2 -o bin/libwin32.so stubs/win32/*.c -Wl,--no-as-needed /usr/lib/libgdiplus.so.0
-    fi
+    gcc -shared -fPIC -O2 -o bin/libwin32.so stubs/win32/*.c -Wl,--no-as-needed /usr/lib/libgdiplus.so.0
     # A copy of mono's config whose gdiplus maps reach the win32 stand-in (see DESIGN: HBITMAP table)
     sed -e 's#target="[^"]*libgdiplus[^"]*"#target="'"$ROOT"'/bin/libwin32.so"#g' /etc/mono/config > bin/mono-config
     dotnet build QuickView.slnx -nologo -v q -clp:ErrorsOnly

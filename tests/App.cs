@@ -22,10 +22,11 @@ namespace Tests
 		{
 			Folder = NewFolder();
 			ThermaRegistry reg = new ThermaRegistry();
-			reg.SetRegistered(true);
 			reg.ClearShortcuts();
 			reg.SetShortcut("Tests", Folder);
 			ThermaRegistry.SetSampleFilesCopied(true);
+			// SetRegistered writes only into an existing Settings key: the setter above makes it.
+			reg.SetRegistered(true);
 			ThermaRegistry.SetCulture(culture);
 			ThermaRegistry.SetFolder(Folder);
 			ThermaRegistry.SetViewType(view);
@@ -113,6 +114,35 @@ namespace Tests
 		{
 			Control button = Find(dialog, c => c is Button && c.Text.Replace("&", "") == text);
 			((Button)button).PerformClick();
+		}
+
+		/// <summary>The text a message box shows (Mono keeps it in a field of the box's form).</summary>
+		public static string MessageText(Form box)
+		{
+			return (string)box.GetType().GetField("msgbox_text", Any).GetValue(box);
+		}
+
+		/// <summary>Answers the next message box with OK (also over another dialog); its text lands in the array.</summary>
+		public static string[] OnMessageBox()
+		{
+			string[] text = new string[1];
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+				{
+					if (f.GetType().Name == "MessageBoxForm" && f.Visible)
+					{
+						timer.Dispose();
+						text[0] = MessageText(f);
+						Press(f, "OK");
+						return;
+					}
+				}
+			};
+			timer.Start();
+			return text;
 		}
 
 		public static Control Find(Control parent, Predicate<Control> match)

@@ -34,29 +34,6 @@ namespace Tests
 			App.Pump(800);
 		}
 
-		/// <summary>Answers the next message box (over the given dialog, if any); its text lands in the array.</summary>
-		static string[] OnMessage(Form over)
-		{
-			string[] text = new string[1];
-			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-			timer.Interval = 100;
-			timer.Tick += delegate
-			{
-				foreach (Form f in Application.OpenForms)
-				{
-					if (f != over && f.Modal && f.Visible)
-					{
-						timer.Dispose();
-						text[0] = (string)f.GetType().GetField("msgbox_text", App.Any).GetValue(f);
-						App.Press(f, "OK");
-						return;
-					}
-				}
-			};
-			timer.Start();
-			return text;
-		}
-
 		/// <summary>Answers the next folder browser with this folder.</summary>
 		static void OnFolderBrowser(string folder, Action<Form> then)
 		{
@@ -154,7 +131,7 @@ namespace Tests
 
 				// The same folder again is refused with a message
 				string[] message = null;
-				OnFolderBrowser(shots, f => message = OnMessage(f));
+				OnFolderBrowser(shots, f => message = App.OnMessageBox());
 				app.Click("AddImageShortcut");
 				Assert.Contains(shots, message[0]);
 				int count = 0;
@@ -196,13 +173,13 @@ namespace Tests
 				App.OnDialog(f =>
 				{
 					f.Controls["textBoxFolder"].Text = "a:b";
-					messages[0] = OnMessage(f);
+					messages[0] = App.OnMessageBox();
 					App.Press(f, "OK");
 					App.OnDialog(g =>
 					{
 						open[0] = g == f;
 						g.Controls["textBoxFolder"].Text = "Existing";
-						messages[1] = OnMessage(g);
+						messages[1] = App.OnMessageBox();
 						App.Press(g, "OK");
 						App.OnDialog(h =>
 						{

@@ -48,27 +48,6 @@ namespace Tests
 				return bmp.GetPixel(x, y);
 		}
 
-		/// <summary>Answers the next message box (not the dialog that opened it); returns its text through the array.</summary>
-		static void OnMessageBox(string[] text)
-		{
-			Timer timer = new Timer();
-			timer.Interval = 100;
-			timer.Tick += delegate
-			{
-				foreach (Form f in Application.OpenForms)
-				{
-					if (f.GetType().Name == "MessageBoxForm" && f.Visible)
-					{
-						timer.Dispose();
-						text[0] = (string)f.GetType().GetField("msgbox_text", App.Any).GetValue(f);
-						App.Press(f, "OK");
-						return;
-					}
-				}
-			};
-			timer.Start();
-		}
-
 		[Fact]
 		public void SaveAsWritesTheImageInEachOfTheFourFormats()
 		{
@@ -199,11 +178,11 @@ namespace Tests
 					TextBox emis = (TextBox)App.Find(f, c => c.Name == "textBoxEmis");
 					Assert.Equal("0.95", emis.Text);
 					emis.Text = "2";
-					OnMessageBox(messages);
+					string[] first = App.OnMessageBox();
 					App.Press(f, "OK");
+					messages[0] = first[0];
 					emis.Text = "abc";
-					string[] second = new string[1];
-					OnMessageBox(second);
+					string[] second = App.OnMessageBox();
 					App.Press(f, "OK");
 					messages[1] = second[0];
 					openAfterErrors = f.Visible;

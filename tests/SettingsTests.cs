@@ -106,7 +106,7 @@ namespace Tests
 			using (App app = new App())
 			{
 				string about = null;
-				App.OnDialog(f => { about = StartTests.MessageText(f); App.Press(f, "OK"); });
+				App.OnDialog(f => { about = App.MessageText(f); App.Press(f, "OK"); });
 				app.Click("About");
 				Assert.StartsWith(ThermaResources.GetAppName(), about);
 				app.Click("QuickViewHelp");		// no help viewer here: nothing opens, nothing fails

@@ -14,15 +14,6 @@ namespace Tests
 	{
 		const string SdkKey = @"CLSID\{3A98C988-7C3B-4153-8739-93E74838ABA9}\InprocServer32";
 
-		/// <summary>The text a message box shows (Mono keeps it in a field of the box's form).</summary>
-		public static string MessageText(Form box)
-		{
-			foreach (FieldInfo f in box.GetType().GetFields(App.Any))
-				if (f.FieldType == typeof(string) && f.GetValue(box) != null && (string)f.GetValue(box) != box.Text)
-					return (string)f.GetValue(box);
-			return null;
-		}
-
 		[Fact]
 		public void MainWindowShowsTheFolderOfTheLastStart()
 		{
@@ -47,7 +38,7 @@ namespace Tests
 
 			List<string> shown = new List<string>();
 			Action<Form> answer = null;
-			answer = f => { shown.Add(MessageText(f)); if (shown.Count < 2) App.OnDialog(answer); App.Press(f, "OK"); };
+			answer = f => { shown.Add(App.MessageText(f)); if (shown.Count < 2) App.OnDialog(answer); App.Press(f, "OK"); };
 			Registry.ClassesRoot.CreateSubKey(SdkKey).SetValue("", Path.Combine(Path.GetTempPath(), "gone", "mtxsdk.dll"));
 			try
 			{

@@ -26,7 +26,6 @@ namespace VALVOBEX.QuickView
 		private string imageFolder = string.Empty;
 		private bool appendDate = false;
 		private bool originalPath = true;
-		private bool userRequest;
 
 		/// <summary>
 		/// The never-show choice is offered only when the dialog was not asked for by the user
@@ -34,7 +33,6 @@ namespace VALVOBEX.QuickView
 		public FormCameraConnected(bool userRequest)
 		{
 			InitializeComponent();
-			this.userRequest = userRequest;
 			checkBoxNeverShow.Visible = !userRequest;
 		}
 
@@ -82,7 +80,7 @@ namespace VALVOBEX.QuickView
 			}
 		}
 
-		public bool NeverShowThisAgain {get {return !userRequest && checkBoxNeverShow.Checked;}}
+		public bool NeverShowThisAgain {get {return checkBoxNeverShow.Checked;}}
 
 		protected override void Dispose( bool disposing )
 		{

@@ -47,11 +47,7 @@ namespace VALVOBEX.QuickView
 					if (treeFolders.GetCameraDriveLetter().Length > 0)
 						ShowCameraConnectedForm(true);
 					else if (serialCom.Transfer(destFolder))
-					{
-						if (Environment.OSVersion.Platform != PlatformID.Win32NT)
-							treeFolders.RefreshTree();
-						treeFolders.SelectFolderExpand(destFolder);
-					}
+						SelectNewFolder(destFolder);
 					break;
 				}
 				case "Save":				irImage.Save();						break;
@@ -448,7 +444,6 @@ namespace VALVOBEX.QuickView
 			listViewImages.LoadResourceStrings();
 			listViewImages.Invalidate();
 			panelOutput.LoadResourceStrings();
-			panelOutput.UpdateResults();
 			treeFolders.LoadResourceStrings();
 			ThermaResources.InitializeRS232Control(axRS2321);
 			SetStatusBarText();
@@ -511,7 +506,7 @@ namespace VALVOBEX.QuickView
 					// The checked zoom follows the viewer's zoom factor
 					float zoom = irImage.GetZoomFactor();
 					string zoomKey = (zoom == 1) ? "1x" : (zoom == 2) ? "2x" : (zoom == 4) ? "4x" : (zoom == 8) ? "8x" : null;
-					if (zoomKey != null && !((StateButtonTool)ultraToolbarsManager.Tools[zoomKey]).Checked)
+					if (zoomKey != null)
 						((StateButtonTool)ultraToolbarsManager.Tools[zoomKey]).Checked = true;
 				}
 				ultraStatusBar.Panels["flying"].Visible = irShown && ((StateButtonTool)ultraToolbarsManager.Tools["FlyingSpot"]).Checked;
@@ -568,11 +563,18 @@ namespace VALVOBEX.QuickView
 				MessageBox.Show(String.Format(msg, Path.GetFileName(folder)), ThermaResources.GetAppName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
-			// As after a camera transfer: only the folder watcher of NT updates the tree by itself
+			SelectNewFolder(folder);
+			RenameFolder(folder);
+		}
+
+		/// <summary>
+		/// As after a camera transfer: only the folder watcher of NT updates the tree by itself.
+		/// </summary>
+		private void SelectNewFolder(string folder)
+		{
 			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
 				treeFolders.RefreshTree();
 			treeFolders.SelectFolderExpand(folder);
-			RenameFolder(folder);
 		}
 
 		private void RenameFolder(string folder)
@@ -654,7 +656,6 @@ namespace VALVOBEX.QuickView
 				irImage.Save();
 				if (listViewImages.SelectedItems.Count > 0)
 					((ThermaListViewItem)listViewImages.SelectedItems[0]).ImageDescription = textBox.Text;
-				panelOutput.UpdateResults();
 			}
 			dlg.Dispose();
 		}
@@ -667,7 +668,6 @@ namespace VALVOBEX.QuickView
 			if (frm.ShowDialog(this) != DialogResult.OK)
 				return;
 			irImage.SetObjectParameters(objParams);
-			panelOutput.UpdateResults();
 		}
 		#endregion
 

@@ -9,10 +9,7 @@ namespace VALVOBEX.QuickView
 	public enum KeyState
 	{
 		LeftMouse	= 1,
-		RightMouse	= 2,
 		ShiftKey	= 4,
-		CtrlKey		= 8,
-		MiddleMouse	= 16,
-		AltKey		= 32
+		CtrlKey		= 8
 	};
 }

@@ -27,11 +27,6 @@ namespace VALVOBEX.QuickView
 		/// </summary>
 		public bool DoOperation()
 		{
-			if (SourceFiles == null || SourceFiles.Length == 0)
-				return false;
-			if (Operation != FileOperations.FO_DELETE && (DestFiles == null || DestFiles.Length == 0))
-				return false;
-
 			bool done = true;
 			for (int i = 0; i < SourceFiles.Length; i++)
 			{
@@ -46,9 +41,7 @@ namespace VALVOBEX.QuickView
 							File.Delete(source);
 						continue;
 					}
-					// One destination per source, or a single destination folder for all.
-					string dest = (DestFiles.Length == SourceFiles.Length) ? DestFiles[i] :
-						Path.Combine(DestFiles[0], Path.GetFileName(source));
+					string dest = DestFiles[i];
 					if (Path.GetFullPath(dest) == Path.GetFullPath(source))
 					{
 						if (Operation == FileOperations.FO_MOVE)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Specialized;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
@@ -55,9 +54,7 @@ namespace VALVOBEX.QuickView
 		private ThumbnailView viewType = ThumbnailView.VIEW_MEDIUM;
 		private ThermaListViewSorter sorter = new ThermaListViewSorter();
 		private ImageList imageListCell = new ImageList();
-		private ImageList imageListThumbs = null;
 		private string imageFolder = "";
-		private bool isCameraFolder = false;
 		private ThermaVisualImage visualImage = null;
 		private ThermaIRImage irImage = null;
 		private ThermaIRImage thumbnailIrImage = null;
@@ -67,7 +64,7 @@ namespace VALVOBEX.QuickView
 		private bool updatingSelection = false;
 		private string shownFile = null;
 		private bool shownIsIr = false;
-		private string msgDeleteImages = "Delete the {0} selected image(s)?";
+		private string msgDeleteImages;
 
 		private delegate bool IrThumbnailDelegate(ThermaListViewItem item, int gen);
 		private delegate void SetThumbnailDelegate(ThermaListViewItem item, int gen, Bitmap bmp,
@@ -158,32 +155,12 @@ namespace VALVOBEX.QuickView
 			}
 		}
 
-		public bool IsCameraFolder
-		{
-			get
-			{
-				return isCameraFolder;
-			}
-			set
-			{
-				isCameraFolder = value;
-			}
-		}
+		public bool IsCameraFolder { get; set; }
 
 		/// <summary>
 		/// Images[0] is drawn for invalid images, Images[1] while the thumbnail is made.
 		/// </summary>
-		public ImageList ImageListThumbs
-		{
-			get
-			{
-				return imageListThumbs;
-			}
-			set
-			{
-				imageListThumbs = value;
-			}
-		}
+		public ImageList ImageListThumbs { get; set; }
 
 		public ThermaVisualImage VisualImage
 		{
@@ -237,9 +214,7 @@ namespace VALVOBEX.QuickView
 
 		public void LoadResourceStrings()
 		{
-			string message = ThermaResources.GetResourceString("msgDeleteImages");
-			if (message != null && message.Length > 0)
-				msgDeleteImages = message;
+			msgDeleteImages = ThermaResources.GetResourceString("msgDeleteImages");
 		}
 
 		/// <summary>
@@ -303,21 +278,6 @@ namespace VALVOBEX.QuickView
 		}
 
 		/// <summary>
-		/// True while the clipboard holds a file drop list.
-		/// </summary>
-		public bool CanPaste()
-		{
-			try
-			{
-				return Clipboard.GetDataObject().GetDataPresent(DataFormats.FileDrop);
-			}
-			catch
-			{
-				return false;
-			}
-		}
-
-		/// <summary>
 		/// Copies the files of the clipboard into the folder, or moves them when they were cut.
 		/// </summary>
 		public void Paste()
@@ -327,9 +287,7 @@ namespace VALVOBEX.QuickView
 			IDataObject data = Clipboard.GetDataObject();
 			if (data == null || !data.GetDataPresent(DataFormats.FileDrop))
 				return;
-			StringCollection list = Clipboard.GetFileDropList();
-			string[] files = new string[list.Count];
-			list.CopyTo(files, 0);
+			string[] files = (string[])data.GetData(DataFormats.FileDrop);
 			bool move = false;
 			Stream effect = data.GetData("Preferred DropEffect") as Stream;
 			if (effect != null)
@@ -717,10 +675,7 @@ namespace VALVOBEX.QuickView
 			string[] files = SelectedFileNames();
 			if (files.Length == 0)
 				return;
-			StringCollection list = new StringCollection();
-			list.AddRange(files);
-			DataObject data = new DataObject();
-			data.SetFileDropList(list);
+			DataObject data = new DataObject(DataFormats.FileDrop, files);
 			data.SetData("Preferred DropEffect", new MemoryStream(BitConverter.GetBytes((int)effect)));
 			Clipboard.SetDataObject(data, true);
 		}
@@ -747,7 +702,6 @@ namespace VALVOBEX.QuickView
 		{
 			ShellFileOperation shellOp = new ShellFileOperation();
 			shellOp.Operation = op;
-			shellOp.OwnerWindow = Handle;
 			shellOp.SourceFiles = files;
 			if (destFolder != null)
 			{
@@ -891,16 +845,10 @@ namespace VALVOBEX.QuickView
 				return true;
 			if (thumbnailIrImage == null || !thumbnailIrImage.OpenImage(item.FileName))
 				return false;
-			int width = thumbnailIrImage.ImageWidth;
-			int height = thumbnailIrImage.ImageHeight;
 			Bitmap bmp = thumbnailIrImage.GetThumbnail((short)THUMBSIZE, (short)(THUMBSIZE * 3 / 4));
-			if (bmp != null && (width <= 0 || height <= 0))
-			{
-				width = bmp.Width;
-				height = bmp.Height;
-			}
 			item.IsIrImage = true;
-			SetThumbnail(item, gen, bmp, width, height, thumbnailIrImage.GetImageComment(), string.Empty, new DateTime(0));
+			SetThumbnail(item, gen, bmp, thumbnailIrImage.ImageWidth, thumbnailIrImage.ImageHeight,
+				thumbnailIrImage.GetImageComment(), string.Empty, new DateTime(0));
 			return true;
 		}
 

@@ -22,11 +22,8 @@ namespace VALVOBEX.QuickView
 		public Label labelTextComments;
 
 		private ThermaIRImage irImage = null;
-		private ThermaVisualImage visualImage = null;
 		private ThermaListView listViewImages = null;
-		private string strMin = "min";
-		private string strMax = "max";
-		private string strAvg = "average";
+		private string strMin, strMax, strAvg;
 
 		public ThermaIRImage IRImage
 		{
@@ -38,31 +35,21 @@ namespace VALVOBEX.QuickView
 			{
 				if (irImage != null)
 				{
-					irImage.NewImage -= new NewIRImageEventHandler(irImage_Changed);
-					irImage.AnalysisUpdated -= new AnalysisUpdatedEventHandler(irImage_Changed);
-					irImage.ImageSaved -= new ImageSavedEventHandler(irImage_ImageSaved);
+					irImage.NewImage -= new NewIRImageEventHandler(Changed);
+					irImage.AnalysisUpdated -= new AnalysisUpdatedEventHandler(Changed);
+					irImage.ImageSaved -= new ImageSavedEventHandler(Changed);
 				}
 				irImage = value;
 				if (irImage != null)
 				{
-					irImage.NewImage += new NewIRImageEventHandler(irImage_Changed);
-					irImage.AnalysisUpdated += new AnalysisUpdatedEventHandler(irImage_Changed);
-					irImage.ImageSaved += new ImageSavedEventHandler(irImage_ImageSaved);
+					irImage.NewImage += new NewIRImageEventHandler(Changed);
+					irImage.AnalysisUpdated += new AnalysisUpdatedEventHandler(Changed);
+					irImage.ImageSaved += new ImageSavedEventHandler(Changed);
 				}
 			}
 		}
 
-		public ThermaVisualImage VisualImage
-		{
-			get
-			{
-				return visualImage;
-			}
-			set
-			{
-				visualImage = value;
-			}
-		}
+		public ThermaVisualImage VisualImage { get; set; }
 
 		public ThermaListView ListViewImages
 		{
@@ -73,10 +60,10 @@ namespace VALVOBEX.QuickView
 			set
 			{
 				if (listViewImages != null)
-					listViewImages.SelectedIndexChanged -= new EventHandler(listViewImages_SelectedIndexChanged);
+					listViewImages.SelectedIndexChanged -= new EventHandler(Changed);
 				listViewImages = value;
 				if (listViewImages != null)
-					listViewImages.SelectedIndexChanged += new EventHandler(listViewImages_SelectedIndexChanged);
+					listViewImages.SelectedIndexChanged += new EventHandler(Changed);
 			}
 		}
 
@@ -131,6 +118,7 @@ namespace VALVOBEX.QuickView
 		private string GetAnalysisText(AnalyzeSymbol symbol)
 		{
 			string text = symbol.Label + ":  ";
+			string minMax = strMin + " " + symbol.MinTempAsString + "   " + strMax + " " + symbol.MaxTempAsString;
 			switch (symbol.Type)
 			{
 				case (int)global::IRImage.VALVOBEX_Analysis.SpotLabel:
@@ -140,18 +128,17 @@ namespace VALVOBEX.QuickView
 				case (int)global::IRImage.VALVOBEX_Analysis.AreaLabel:
 				case (int)global::IRImage.VALVOBEX_Analysis.ImageLabel:
 				case (int)global::IRImage.VALVOBEX_Analysis.LineLabel:
-					text += strMin + " " + symbol.MinTempAsString + "   " + strMax + " " + symbol.MaxTempAsString +
-						"   " + strAvg + " " + symbol.AvgTempAsString;
+					text += minMax + "   " + strAvg + " " + symbol.AvgTempAsString;
 					break;
 				case (int)global::IRImage.VALVOBEX_Analysis.DiffAreaLabel:
 				case (int)global::IRImage.VALVOBEX_Analysis.DiffLineLabel:
-					text += strMin + " " + symbol.MinTempAsString + "   " + strMax + " " + symbol.MaxTempAsString;
+					text += minMax;
 					break;
 				case (int)global::IRImage.VALVOBEX_Analysis.IsoThermLabel:
 					if (symbol.IsoType == (int)global::IRImage.VALVOBEX_IsoType.ABOVE)
 						text += symbol.MinTempAsString;
 					else if (symbol.IsoType == (int)global::IRImage.VALVOBEX_IsoType.INRANGE)
-						text += strMin + " " + symbol.MinTempAsString + "   " + strMax + " " + symbol.MaxTempAsString;
+						text += minMax;
 					else
 						text += symbol.MaxTempAsString;
 					break;
@@ -169,17 +156,7 @@ namespace VALVOBEX.QuickView
 				panelTextComments.Width = Math.Max(0, Width - panelTextComments.Left - 8);
 		}
 
-		private void irImage_Changed(object sender, EventArgs e)
-		{
-			UpdateResults();
-		}
-
-		private void irImage_ImageSaved(object sender, ImageSavedEventArgs e)
-		{
-			UpdateResults();
-		}
-
-		private void listViewImages_SelectedIndexChanged(object sender, EventArgs e)
+		private void Changed(object sender, EventArgs e)
 		{
 			UpdateResults();
 		}

@@ -13,7 +13,6 @@ namespace System.Windows.Forms
 	{
 		private Guid clsid;
 		private object instance;
-		private AboutBoxDelegate aboutBox;
 
 		protected AxHost(string clsid)
 		{
@@ -24,10 +23,7 @@ namespace System.Windows.Forms
 
 		public State OcxState { get; set; }
 
-		protected void SetAboutBoxDelegate(AboutBoxDelegate d)
-		{
-			aboutBox = d;
-		}
+		protected void SetAboutBoxDelegate(AboutBoxDelegate d) { }
 
 		protected object GetOcx()
 		{

@@ -172,11 +172,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>The tools of the menu (those of the root of this key).</summary>
 		public ToolsCollection Tools { get { return ((PopupMenuTool)Root).tools; } }
 
-		public void ShowPopup()
-		{
-			ShowPopup(Cursor.Position, null);
-		}
-
 		public void ShowPopup(Point location, Control owner)
 		{
 			UltraToolbarsManager m = Manager;
@@ -217,20 +212,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			foreach (ToolBase t in tools)
 				Add(t);
-		}
-
-		public void Remove(ToolBase tool)
-		{
-			List.Remove(tool);
-			if (Manager != null)
-				Manager.Sync();
-		}
-
-		public void Clear()
-		{
-			List.Clear();
-			if (Manager != null)
-				Manager.Sync();
 		}
 	}
 

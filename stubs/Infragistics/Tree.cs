@@ -54,13 +54,12 @@ namespace Infragistics.Win.UltraWinTree
 		public IEnumerator GetEnumerator() { return nodes.GetEnumerator(); }
 	}
 
-	public class SelectedNodesCollection : IEnumerable
+	public class SelectedNodesCollection
 	{
 		private readonly ArrayList nodes = new ArrayList();
 		internal SelectedNodesCollection(TreeNode node) { if (node != null) nodes.Add(node); }
 		public int Count { get { return nodes.Count; } }
 		public UltraTreeNode this[int index] { get { return (UltraTreeNode)nodes[index]; } }
-		public IEnumerator GetEnumerator() { return nodes.GetEnumerator(); }
 	}
 
 	public class UltraTreeNode : TreeNode
@@ -72,7 +71,6 @@ namespace Infragistics.Win.UltraWinTree
 			Name = key;
 		}
 
-		public string Key { get { return Name; } }
 		public new TreeNodesCollection Nodes { get { return new TreeNodesCollection(base.Nodes); } }
 		public new UltraTreeNode Parent { get { return base.Parent as UltraTreeNode; } }
 		public bool IsRootLevelNode { get { return base.Parent == null; } }
@@ -218,7 +216,6 @@ namespace UltraTree_Drag_and_Drop_CS
 		public class QueryStateAllowedForNodeEventArgs : EventArgs
 		{
 			public UltraTreeNode Node;
-			public DropLinePositionEnum DropLinePosition;
 			public DropLinePositionEnum StatesAllowed;
 		}
 
@@ -230,8 +227,6 @@ namespace UltraTree_Drag_and_Drop_CS
 		private Color oldBack, oldFore;
 
 		public int EdgeSensitivity { get; set; }
-		public UltraTreeNode DropHightLightNode { get { return dropNode; } }
-		public DropLinePositionEnum DropLinePosition { get { return dropPosition; } }
 
 		public void SetDropHighlightNode(UltraTreeNode node, Point point)
 		{

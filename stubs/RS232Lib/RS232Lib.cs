@@ -27,17 +27,12 @@ namespace RS232Lib
 	}
 
 	[Guid("5341b74b-b1fb-46d9-a646-80e47e71caba")]
-	public class RS232 : Control, _DRS232, IConnectionPointContainer
+	public class RS232 : Control, _DRS232, IConnectionPointContainer, IConnectionPoint
 	{
 		string defaultDestination = "";
 		string hostApplication = "";
 		Hashtable texts = new Hashtable();
-		EventsPoint eventsPoint;
-
-		public RS232()
-		{
-			eventsPoint = new EventsPoint(this);
-		}
+		int lastCookie;
 
 		public string DefaultDestination
 		{
@@ -100,47 +95,15 @@ namespace RS232Lib
 		{
 			if (riid != typeof(_DRS232Events).GUID)
 				throw new COMException("No such connection point", unchecked((int)0x80040200));
-			ppCP = eventsPoint;
+			ppCP = this;
 		}
 
-		// The events of the control (it has none); sinks are kept while advised.
-		class EventsPoint : IConnectionPoint
-		{
-			RS232 owner;
-			Hashtable sinks = new Hashtable();
-			int lastCookie;
-
-			public EventsPoint(RS232 owner)
-			{
-				this.owner = owner;
-			}
-
-			public void GetConnectionInterface(out Guid pIID)
-			{
-				pIID = typeof(_DRS232Events).GUID;
-			}
-
-			public void GetConnectionPointContainer(out IConnectionPointContainer ppCPC)
-			{
-				ppCPC = owner;
-			}
-
-			public void Advise(object pUnkSink, out int pdwCookie)
-			{
-				pdwCookie = ++lastCookie;
-				sinks[pdwCookie] = pUnkSink;
-			}
-
-			public void Unadvise(int dwCookie)
-			{
-				sinks.Remove(dwCookie);
-			}
-
-			public void EnumConnections(out IEnumConnections ppEnum)
-			{
-				throw new NotImplementedException();
-			}
-		}
+		// The connection point of the control's events (it has none): advising only hands out a cookie.
+		void IConnectionPoint.GetConnectionInterface(out Guid pIID) { pIID = typeof(_DRS232Events).GUID; }
+		void IConnectionPoint.GetConnectionPointContainer(out IConnectionPointContainer ppCPC) { ppCPC = this; }
+		void IConnectionPoint.EnumConnections(out IEnumConnections ppEnum) { throw new NotImplementedException(); }
+		void IConnectionPoint.Advise(object pUnkSink, out int pdwCookie) { pdwCookie = ++lastCookie; }
+		void IConnectionPoint.Unadvise(int dwCookie) { }
 	}
 
 	// The transfer dialog: connects to the camera on the port and copies its images.

@@ -88,18 +88,10 @@ static void *display(void)
 {
 	void *lib;
 	if (!x.dpy && (lib = dlopen("libX11.so.6", RTLD_LAZY))) {
-		x.OpenDisplay = dlsym(lib, "XOpenDisplay");
-		x.InternAtom = dlsym(lib, "XInternAtom");
-		x.SendEvent = dlsym(lib, "XSendEvent");
-		x.Flush = dlsym(lib, "XFlush");
-		x.QueryTree = dlsym(lib, "XQueryTree");
-		x.Free = dlsym(lib, "XFree");
-		x.GetWindowProperty = dlsym(lib, "XGetWindowProperty");
-		x.MapRaised = dlsym(lib, "XMapRaised");
-		x.RaiseWindow = dlsym(lib, "XRaiseWindow");
-		x.SetInputFocus = dlsym(lib, "XSetInputFocus");
-		x.DefaultRootWindow = dlsym(lib, "XDefaultRootWindow");
-		x.SetErrorHandler = dlsym(lib, "XSetErrorHandler");
+#define SYM(name) x.name = dlsym(lib, "X" #name)
+		SYM(OpenDisplay); SYM(InternAtom); SYM(SendEvent); SYM(Flush); SYM(QueryTree); SYM(Free);
+		SYM(GetWindowProperty); SYM(MapRaised); SYM(RaiseWindow); SYM(SetInputFocus);
+		SYM(DefaultRootWindow); SYM(SetErrorHandler);
 		x.previous = x.SetErrorHandler(xerror);
 		x.dpy = x.OpenDisplay(NULL);
 	}
