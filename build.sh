@@ -6,7 +6,7 @@
 set -e
 cd "$(dirname "$0")"
 ROOT=$PWD
-XUNIT=$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472
+XUNIT=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472
 
 build() {
     mkdir -p bin

@@ -25,7 +25,6 @@ namespace Tests
 			reg.ClearShortcuts();
 			reg.SetShortcut("Tests", Folder);
 			ThermaRegistry.SetSampleFilesCopied(true);
-			// SetRegistered writes only into an existing Settings key: the setter above makes it.
 			reg.SetRegistered(true);
 			ThermaRegistry.SetCulture(culture);
 			ThermaRegistry.SetFolder(Folder);

@@ -131,7 +131,7 @@ namespace VALVOBEX.QuickView
 				case "QuickViewHelp":
 				{
 					ShellExecute shExec = new ShellExecute();
-					shExec.Path = Path.Combine(Application.StartupPath, "QuickView.chm");
+					shExec.Path = Path.Combine(Application.StartupPath, "QuickView.html");
 					try { shExec.Execute(); } catch {}
 					break;
 				}

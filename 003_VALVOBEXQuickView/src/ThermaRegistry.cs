@@ -628,8 +628,7 @@ namespace VALVOBEX.QuickView
             try
             {
                 RegistryKey key = Registry.CurrentUser.OpenSubKey(REGKEY_SETTINGS, true);
-                // Unlike the other setters, this one never creates the Settings key, so the flag
-                // is only written when the key already exists.
+                if (key==null) key = Registry.CurrentUser.CreateSubKey(REGKEY_SETTINGS);
                 if (key!=null)
                 {
                     if (bRegistered==true)
