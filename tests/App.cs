@@ -18,6 +18,28 @@ namespace Tests
 		public readonly FormMain Form;
 		public readonly string Folder;
 
+		static readonly string OpenedFile = Path.Combine(Path.GetTempPath(), "qvtests", "opened");
+
+		/// <summary>The desktop's browser, which xdg-open runs as $BROWSER, only notes what it was to open.</summary>
+		static App()
+		{
+			string browser = Path.Combine(Path.GetTempPath(), "qvtests", "browser");
+			Directory.CreateDirectory(Path.GetDirectoryName(browser));
+			File.WriteAllText(browser, "#!/bin/sh\necho \"$1\" > \"" + OpenedFile + "\"\n");
+			System.Diagnostics.Process.Start("chmod", "+x " + browser).WaitForExit();
+			Environment.SetEnvironmentVariable("BROWSER", browser);
+		}
+
+		/// <summary>What the browser was last given to open, waiting for it a while.</summary>
+		public static string Opened()
+		{
+			for (int i = 0; i < 50 && !File.Exists(OpenedFile); i++)
+				Pump(100);
+			string opened = File.Exists(OpenedFile) ? File.ReadAllText(OpenedFile).Trim() : null;
+			File.Delete(OpenedFile);
+			return opened;
+		}
+
 		public App(int view = 2, string culture = "en-US")
 		{
 			Folder = NewFolder();

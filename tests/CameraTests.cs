@@ -68,26 +68,33 @@ namespace Tests
 		public void CameraOfTheMapIsInTheTreeAndItsNoticeRefreshesTheList()
 		{
 			using (Camera camera = new Camera())
-			using (App app = new App())
 			{
-				UltraTreeNode node = CameraNode(app);
-				Assert.Equal("IR Camera", node.Text);
-				Assert.Equal(camera.Folder, node.Tag);
-				Assert.False(app.Toolbars.Tools["Capture"].SharedProps.Enabled);
+				// The camera manager may map the camera to any drive letter
+				RegistryKey map = Registry.CurrentUser.OpenSubKey(CAMERAKEY, true);
+				map.SetValue("X:", map.GetValue("Z:"));
+				map.DeleteValue("Z:");
+				map.Close();
+				using (App app = new App())
+				{
+					UltraTreeNode node = CameraNode(app);
+					Assert.Equal("IR Camera", node.Text);
+					Assert.Equal(camera.Folder, node.Tag);
+					Assert.False(app.Toolbars.Tools["Capture"].SharedProps.Enabled);
 
-				app.Tree.SelectCameraNode();
-				App.Pump(800);
-				Assert.Equal(camera.Folder, app.List.ImageFolder);
-				Assert.Equal(4, app.List.Items.Count);
-				Assert.True(app.Toolbars.Tools["Capture"].SharedProps.Enabled);
-				Assert.Equal("28.0/images", app.Get<string>("cameraFolder"));
+					app.Tree.SelectCameraNode();
+					App.Pump(800);
+					Assert.Equal(camera.Folder, app.List.ImageFolder);
+					Assert.Equal(4, app.List.Items.Count);
+					Assert.True(app.Toolbars.Tools["Capture"].SharedProps.Enabled);
+					Assert.Equal("28.0/images", app.Get<string>("cameraFolder"));
 
-				// A new file shows after the camera's folder-changed notice on UDP port 6666
-				File.Copy(Path.Combine(camera.Folder, "FuseBox.img"), Path.Combine(camera.Folder, "IR_0100.img"));
-				using (UdpClient udp = new UdpClient())
-					udp.Send(new byte[] {1}, 1, "127.0.0.1", 6666);
-				WaitFor(() => app.List.Items.Count == 5, 3000);
-				Assert.Equal(5, app.List.Items.Count);
+					// A new file shows after the camera's folder-changed notice on UDP port 6666
+					File.Copy(Path.Combine(camera.Folder, "FuseBox.img"), Path.Combine(camera.Folder, "IR_0100.img"));
+					using (UdpClient udp = new UdpClient())
+						udp.Send(new byte[] {1}, 1, "127.0.0.1", 6666);
+					WaitFor(() => app.List.Items.Count == 5, 3000);
+					Assert.Equal(5, app.List.Items.Count);
+				}
 			}
 		}
 

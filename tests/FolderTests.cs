@@ -60,8 +60,9 @@ namespace Tests
 			Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\VALVOBEX Systems\TeldaVo Connect\Map\Camera", false);
 			using (App app = new App())
 			{
-				string empty = Path.Combine(app.Folder, "Empty");
+				string empty = Path.Combine(app.Folder, "Hall.A");
 				Directory.CreateDirectory(empty);
+				Directory.CreateDirectory(Path.Combine(app.Folder, "Hall.B"));
 				File.Delete(Path.Combine(app.Folder, "Motor.img"));
 				new ThermaRegistry().SetShortcut("Gone", missing);	// left out while missing
 				app.Tree.Initialize();
@@ -76,6 +77,9 @@ namespace Tests
 				Assert.Equal(3, app.List.Items.Count);
 				Assert.Equal("Image 1 of 3", Status(app, 1));
 
+				// A folder shows its whole name, dots and all
+				Assert.Equal("Hall.A", Node(app, empty).Text);
+				Assert.Equal("Hall.B", Node(app, Path.Combine(app.Folder, "Hall.B")).Text);
 				Select(Node(app, empty));
 				Assert.Equal(empty, app.List.ImageFolder);
 				Assert.Equal(empty, Status(app, 0));
@@ -155,14 +159,17 @@ namespace Tests
 		{
 			using (App app = new App())
 			{
-				Directory.CreateDirectory(Path.Combine(app.Folder, "Existing"));
+				string site = Path.Combine(app.Folder, "SiteB");
+				Directory.CreateDirectory(Path.Combine(site, "Existing"));
+				app.Click("Refresh");
+				Select(Node(app, site));
 				App.OnDialog(f =>
 				{
 					f.Controls["textBoxFolder"].Text = "Inspections";
 					App.Press(f, "OK");
 				});
 				app.Click("NewFolder");
-				string inspections = Path.Combine(app.Folder, "Inspections");
+				string inspections = Path.Combine(site, "Inspections");
 				Assert.True(Directory.Exists(inspections));
 				Assert.True(Node(app, inspections).Selected);
 				Assert.Equal(inspections, app.List.ImageFolder);
@@ -193,7 +200,7 @@ namespace Tests
 				Assert.Equal(new[] { true, true }, open);
 				Assert.StartsWith("A folder name cannot contain", messages[0][0]);
 				Assert.Contains("Inspections", messages[1][0]);
-				string renamed = Path.Combine(app.Folder, "2024");
+				string renamed = Path.Combine(site, "2024");
 				Assert.False(Directory.Exists(inspections));
 				Assert.True(Node(app, renamed).Selected);
 				Assert.Equal(renamed, app.List.ImageFolder);
@@ -201,13 +208,39 @@ namespace Tests
 				app.Click("DeleteFolder");
 				Assert.False(Directory.Exists(renamed));
 				Assert.Null(Node(app, renamed));
-				Assert.Equal(app.Folder, app.List.ImageFolder);
+				Assert.Equal(site, app.List.ImageFolder);
 
-				string outside = Path.Combine(app.Folder, "Outside");
+				string outside = Path.Combine(site, "Outside");
 				Directory.CreateDirectory(outside);
 				app.Click("Refresh");
 				Assert.NotNull(Node(app, outside));
-				Assert.Equal(app.Folder, app.Tree.SelectedFolder());
+				Assert.Equal(site, app.Tree.SelectedFolder());
+			}
+		}
+
+		[Fact]
+		public void ThumbnailsDraggedOntoAFolderMoveThereAndLeaveTheList()
+		{
+			using (App app = new App())
+			{
+				string site = Path.Combine(app.Folder, "SiteB");
+				Directory.CreateDirectory(site);
+				app.Click("Refresh");
+				app.Select("Motor.img");
+				Node(app, app.Folder).Expanded = true;
+				UltraTreeNode node = Node(app, site);
+				Point from = app.List.PointToScreen(app.List.SelectedItems[0].Bounds.Location + new Size(20, 20));
+				Point to = app.Tree.PointToScreen(new Point(node.Bounds.X + 10, node.Bounds.Y + node.Bounds.Height / 2));
+				// The user's mouse, through the X server
+				System.Diagnostics.Process mouse = System.Diagnostics.Process.Start("xdotool", string.Format(
+					"mousemove {0} {1} mousedown 1 sleep 0.3 mousemove {2} {1} sleep 0.3 mousemove {3} {4} sleep 0.3 mousemove {5} {4} sleep 0.5 mouseup 1",
+					from.X, from.Y, from.X - 20, to.X + 10, to.Y, to.X));
+				while (!mouse.HasExited)
+					App.Pump(100);
+				App.Pump(1000);
+				Assert.True(File.Exists(Path.Combine(site, "Motor.img")));
+				Assert.False(File.Exists(Path.Combine(app.Folder, "Motor.img")));
+				Assert.Equal(3, app.List.Items.Count);
 			}
 		}
 

@@ -101,7 +101,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void HelpAndAbout()
+		public void HelpOpensTheHelpPageAndAboutShowsTheVersion()
 		{
 			using (App app = new App())
 			{
@@ -109,7 +109,14 @@ namespace Tests
 				App.OnDialog(f => { about = App.MessageText(f); App.Press(f, "OK"); });
 				app.Click("About");
 				Assert.StartsWith(ThermaResources.GetAppName(), about);
-				app.Click("QuickViewHelp");		// no help viewer here: nothing opens, nothing fails
+				// The version Application.ProductVersion shows for QuickView.exe
+				Assert.Equal("2.1.0.0", ((System.Reflection.AssemblyInformationalVersionAttribute)Attribute.GetCustomAttribute(typeof(FormMain).Assembly,
+					typeof(System.Reflection.AssemblyInformationalVersionAttribute))).InformationalVersion);
+
+				app.Click("QuickViewHelp");
+				string page = Path.Combine(Application.StartupPath, "QuickView.html");
+				Assert.Equal(page, App.Opened());
+				Assert.Contains("<h1>TeldaVo QuickView Help</h1>", File.ReadAllText(page));
 			}
 		}
 

@@ -71,24 +71,27 @@ namespace Tests
 		}
 
 		[Fact]
-		public void RegisterReminderKeepsAskingUntilNeverShow()
+		public void RegisterReminderKeepsAskingUntilRegisterNowOrNeverShow()
 		{
-			ThermaRegistry reg = new ThermaRegistry();
-			reg.SetRegistered(false);
+			// A new user: no Settings key yet
+			Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\VALVOBEX Systems\TeldaVo QuickView\Settings", false);
 			System.Diagnostics.Process installer = System.Diagnostics.Process.Start("mono", "\"" + Path.Combine(Application.StartupPath, "..", "..", "bin", "Installer.exe") + "\"");
 			installer.WaitForExit();
 			Assert.False(ThermaRegistry.IsRegistered());
 
-			// At start: Register Now cannot open the address here, so the dialog stays and nothing is recorded
-			bool openAfterRegisterNow = false;
-			App.OnDialog(f => { App.Press(f, "Register Now..."); openAfterRegisterNow = f.Visible; App.Press(f, "Register later"); });
+			App.OnDialog(f => App.Press(f, "Register later"));
 			new FormMain().Dispose();
-			Assert.True(openAfterRegisterNow);
 			Assert.False(ThermaRegistry.IsRegistered());
+
+			// Register Now opens the registration address and is kept for the next start
+			App.OnDialog(f => App.Press(f, "Register Now..."));
+			new FormMain().Dispose();
+			Assert.Equal("http://www.product-registration.example", App.Opened());
+			Assert.True(ThermaRegistry.IsRegistered());
 
 			using (App app = new App())
 			{
-				reg.SetRegistered(false);
+				new ThermaRegistry().SetRegistered(false);
 				App.OnDialog(f => { typeof(CheckBox).GetMethod("OnClick", App.Any).Invoke(App.Find(f, c => c is CheckBox), new object[] { EventArgs.Empty }); App.Press(f, "Register later"); });
 				app.Click("Register...");
 				Assert.True(ThermaRegistry.IsRegistered());

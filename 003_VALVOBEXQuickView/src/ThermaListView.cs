@@ -458,6 +458,23 @@ namespace VALVOBEX.QuickView
 			BeginInvoke(new LoadFolderDelegate(LoadFolder), new object[] { select });
 		}
 
+		/// <summary>
+		/// Drags the selected images as a file drop list, as a file manager would, onto a folder
+		/// of the tree.
+		/// </summary>
+		protected override void OnItemDrag(ItemDragEventArgs e)
+		{
+			base.OnItemDrag(e);
+			string[] files = SelectedFileNames();
+			if (files.Length == 0)
+				return;
+			SaveModifiedImage();
+			// The tree moves the files after the drop, through the message queue, so the list
+			// loads its folder again after that.
+			if (DoDragDrop(new DataObject(DataFormats.FileDrop, files), DragDropEffects.Copy | DragDropEffects.Move) == DragDropEffects.Move)
+				BeginInvoke(new LoadFolderDelegate(LoadFolder), new object[] { null });
+		}
+
 		protected override void OnHandleCreated(EventArgs e)
 		{
 			base.OnHandleCreated(e);

@@ -18,7 +18,7 @@ using UltraTree_Drag_and_Drop_CS;
 	public class ThermaTree : Infragistics.Win.UltraWinTree.UltraTree
 	{
 		const string REGKEY_T3_MAP = "SOFTWARE\\VALVOBEX Systems\\TeldaVo Connect\\Map";
-		const string DRIVELETTERS = "ZYWVUTSRQPONMLKJIHGFEDCBA";
+		const string DRIVELETTERS = "ZYXWVUTSRQPONMLKJIHGFEDCBA";
 
 		public delegate void SelectedFolderRenamedEventHandler(object sender, RenamedEventArgs e);
 		public delegate void CameraFolderModifiedEventHandler(object sender, EventArgs e);
@@ -374,8 +374,7 @@ using UltraTree_Drag_and_Drop_CS;
 				// Now make toplevel "Shortcuts" node and add that next
 				this.Nodes.Clear();
 				
-				// Node keys are new GUIDs; nodes are found by their lowercase path in Tag, not by
-				// key.
+				// Node keys are new GUIDs; nodes are found by their path in Tag, not by key.
 				nodeTreeRoot = new UltraTreeNode(System.Guid.NewGuid().ToString(), myShortcuts);
 				// The root has an empty tag so path lookups and drop checks never treat it as a
 				// folder.
@@ -488,7 +487,6 @@ using UltraTree_Drag_and_Drop_CS;
 		}
 		public void SelectFolderExpand(string folder)
 		{
-			folder = folder.ToLower();
 			// Both the target and every node path get a trailing separator, so "c:\a\" does not
 			// prefix-match "c:\ab\".
 			if(!folder.EndsWith(Path.DirectorySeparatorChar.ToString()))
@@ -506,7 +504,6 @@ using UltraTree_Drag_and_Drop_CS;
 				if (IsShortcutNode(parentNode) || ((int)parentNode.Override.NodeAppearance.Image == (int)ThermaTreeImages.MyPictures) || ((int)parentNode.Override.NodeAppearance.Image == (int)ThermaTreeImages.Camera))
 				{
 					string path = parentNode.Tag as string;
-					path = path.ToLower();
 					if (!path.EndsWith(Path.DirectorySeparatorChar.ToString()))
 					{
 						path = path + Path.DirectorySeparatorChar;
@@ -1087,7 +1084,7 @@ using UltraTree_Drag_and_Drop_CS;
 							// A child whose display name already matches this folder's name is
 							// kept and not duplicated, so calling this again on an expanded node
 							// only adds new folders.
-							if(childNode.Text == Path.GetFileNameWithoutExtension(oneFile))
+							if(childNode.Text == Path.GetFileName(oneFile))
 							{
 								bHasImage = false;
 								break;
@@ -1118,7 +1115,7 @@ using UltraTree_Drag_and_Drop_CS;
 						{
 							// Add it
 							Guid guid = Guid.NewGuid();
-							nextNode = new UltraTreeNode(guid.ToString(), Path.GetFileNameWithoutExtension(oneFile));
+							nextNode = new UltraTreeNode(guid.ToString(), Path.GetFileName(oneFile));
 							nextNode.Tag = oneFile;
 							nextNode.Override.NodeAppearance.Image = (int)ThermaTreeImages.ClosedFolder;
 							nextNode.Override.SelectedNodeAppearance.Image = (int)ThermaTreeImages.OpenFolder;
@@ -1406,7 +1403,7 @@ using UltraTree_Drag_and_Drop_CS;
 				{
 					return;
 				}
-				UltraTreeNode folderNode = new UltraTreeNode(System.Guid.NewGuid().ToString(), Path.GetFileNameWithoutExtension(e.FullPath));
+				UltraTreeNode folderNode = new UltraTreeNode(System.Guid.NewGuid().ToString(), Path.GetFileName(e.FullPath));
 
 				folderNode.Tag = e.FullPath;
 				folderNode.Override.NodeAppearance.Image = (int)ThermaTreeImages.ClosedFolder;
@@ -1427,10 +1424,9 @@ using UltraTree_Drag_and_Drop_CS;
 				UltraTreeNode node = this.GetNodeByTag(this.nodeTreeRoot, e.OldFullPath);
 				if(node != null)
 				{
-					// This tag keeps the case from the event, while UpdateTag then lowercases it
-					// and every child tag, so all tags stay lowercase.
+					// UpdateTag then moves every child tag to the new path.
 					node.Tag = e.FullPath;
-					node.Text = Path.GetFileNameWithoutExtension(e.FullPath);
+					node.Text = Path.GetFileName(e.FullPath);
 					this.UpdateTag(node, e.OldFullPath, e.FullPath); 
 					if (node.Selected && this.SelectedFolderRenamed != null)
 					{
