@@ -95,6 +95,7 @@ namespace Tests
 			{
 				app.Click("4x");
 				Assert.Equal(4f, app.IRImage.GetZoomFactor());
+				Assert.False(app.IRImage.Modified);
 				Assert.True(Checked(app, "4x"));
 				Assert.False(Checked(app, "1x"));
 				app.Click("1x");

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinStatusBar;
@@ -67,9 +68,12 @@ namespace Tests
 		{
 			using (App app = new App())
 			{
+				app.Select("MotorVisual.jpg");
 				app.Click("Size");
 				string[] bySize = Directory.GetFiles(app.Folder).OrderBy(f => new FileInfo(f).Length).Select(Path.GetFileName).ToArray();
 				Assert.Equal(bySize, Names(app));
+				// The status bar gives the selected image's new place
+				Assert.Equal("Image " + (Array.IndexOf(bySize, "MotorVisual.jpg") + 1) + " of 4", Status(app));
 				app.Click("Type");
 				Assert.Equal("MotorVisual.jpg", Names(app)[3]);
 				app.Click("Name");
@@ -145,6 +149,20 @@ namespace Tests
 				Assert.Equal("", analysis.Text);
 				Assert.Equal("", comments.Text);
 				Assert.False(app.Get<Label>("labelAnalysis").Visible);
+
+				// A JPEG's EXIF ImageDescription (an APP1 segment put after the start mark of a copy)
+				byte[] jpg = File.ReadAllBytes(Path.Combine(app.Folder, "MotorVisual.jpg"));
+				MemoryStream exif = new MemoryStream();
+				BinaryWriter w = new BinaryWriter(exif);
+				w.Write(new byte[] { 0xFF, 0xE1, 0, 46 });
+				w.Write(Encoding.ASCII.GetBytes("Exif\0\0II*\0"));
+				// One IFD entry: tag 0x010e, ASCII, 12 bytes at offset 26
+				w.Write(8); w.Write((short)1); w.Write((short)0x010e); w.Write((short)2); w.Write(12); w.Write(26); w.Write(0);
+				w.Write(Encoding.ASCII.GetBytes("Pump motor\0\0"));
+				File.WriteAllBytes(Path.Combine(app.Folder, "Photo.jpg"), jpg.Take(2).Concat(exif.ToArray()).Concat(jpg.Skip(2)).ToArray());
+				app.Click("Refresh");
+				app.Select("Photo.jpg");
+				Assert.Equal("Pump motor", description.Text);
 			}
 		}
 
@@ -195,22 +213,38 @@ namespace Tests
 				Assert.False(File.Exists(Path.Combine(app.Folder, "FuseBox.img")));
 				Assert.Equal(2, app.List.Items.Count);
 
-				App.OnDialog(f => App.Press(f, "Yes"));
+				// Renamed in place, Del is the text box's; the Delete tool then asks
+				string asked = null;
+				App.OnDialog(f => { asked = App.MessageText(f); App.Press(f, "Yes"); });
 				app.Select("Motor.img");
+				app.Click("Rename");
+				Send(app.Form.ActiveControl, 0x0100, (int)Keys.Delete);
+				Assert.Null(asked);
+				Send(app.Form.ActiveControl, 0x0100, (int)Keys.Escape);
 				app.Click("Delete");
+				Assert.NotNull(asked);
 				Assert.False(File.Exists(Path.Combine(other, "Motor.img")));
 				Assert.Equal(1, app.List.Items.Count);
 
-				// Several images: FormRenameImages gives the new names
+				// Several images: FormRenameImages gives the new names, and stays open after a wrong one
 				app.List.ImageFolder = app.Folder;
 				app.Click("SelectAll");
+				bool openAfterError = false;
 				App.OnDialog(f =>
 				{
+					// Mono decides to close as the form's DialogResult is set (FormClosing)
+					bool closing = false;
+					f.FormClosing += delegate { closing = true; };
 					((RadioButton)App.Find(f, c => c.Name == "radioButtonReplaceName")).Checked = true;
+					App.Find(f, c => c.Name == "textFileName").Text = "pump?";
+					App.OnMessageBox();
+					App.Press(f, "OK");
+					openAfterError = !closing;
 					App.Find(f, c => c.Name == "textFileName").Text = "Plant";
 					App.Press(f, "OK");
 				});
 				app.Click("Rename");
+				Assert.True(openAfterError);
 				Assert.Equal(3, Directory.GetFiles(app.Folder, "Plant*").Length);
 				Assert.Equal(3, app.List.Items.Count);
 			}

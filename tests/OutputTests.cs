@@ -122,13 +122,24 @@ namespace Tests
 			{
 				using (App app = AllSelected())
 				{
+					bool openAfterError = false;
 					App.OnDialog(f =>
 					{
+						// A template that is not there leaves the dialog open (Mono decides to close as DialogResult is set)
+						bool closing = false;
+						f.FormClosing += delegate { closing = true; };
+						((TabControl)App.Find(f, c => c is TabControl)).SelectedIndex = 1;
+						App.Find(f, c => c.Name == "textBoxTemplate").Text = "/tmp/nope.dot";
+						App.OnMessageBox();
+						App.Press(f, "OK");
+						openAfterError = !closing;
+						((TabControl)App.Find(f, c => c is TabControl)).SelectedIndex = 0;
 						ListBox templates = (ListBox)App.Find(f, c => c is ListBox);
 						templates.SelectedIndex = templates.FindStringExact("IR Report with Photo");
 						App.Press(f, "OK");
 					});
 					app.Click("TeldaVoReporter");
+					Assert.True(openAfterError);
 					WaitFor(log);
 					string[] lines = File.ReadAllLines(log);
 					Assert.Equal(5, lines.Length);

@@ -101,10 +101,10 @@ namespace VALVOBEX.QuickView
 				case "SingleImage":			listViewImages.ViewType = ThumbnailView.VIEW_SINGLEIMAGE;	break;
 				case "Previous":			listViewImages.PrevImage();			break;
 				case "Next":				listViewImages.NextImage();			break;
-				case "Name":				listViewImages.SortColumn = 0;		break;
-				case "Size":				listViewImages.SortColumn = 1;		break;
-				case "Date":				listViewImages.SortColumn = 2;		break;
-				case "Type":				listViewImages.SortColumn = 3;		break;
+				case "Name":				listViewImages.SortColumn = 0;		SetStatusBarText();	break;
+				case "Size":				listViewImages.SortColumn = 1;		SetStatusBarText();	break;
+				case "Date":				listViewImages.SortColumn = 2;		SetStatusBarText();	break;
+				case "Type":				listViewImages.SortColumn = 3;		SetStatusBarText();	break;
 				case "Refresh":
 					treeFolders.RefreshTree();
 					listViewImages.RefreshImages();

@@ -308,8 +308,7 @@ namespace VALVOBEX.QuickView
 
 			if (!status)
 			{
-				// Clearing DialogResult stops the OK button's preset DialogResult.OK from closing
-				// the form, so the dialog stays open until every field is valid.
+				// DialogResult stays None, so the dialog stays open until every field is valid.
 				DialogResult = DialogResult.None;
 
 				// The limits use the same number of decimals as the text box shows.

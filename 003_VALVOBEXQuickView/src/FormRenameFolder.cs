@@ -125,8 +125,8 @@ namespace VALVOBEX.QuickView
 				textBoxFolder.Select(0, textBoxFolder.Text.Length);
 				MessageBox.Show(ThermaResources.GetResourceString("errIllegalFolderChars") + "\r\n" + ILLEGAL_CHARS,
 					ThermaResources.GetAppName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
-				// buttonOK carries DialogResult.OK, so None is needed here to keep the dialog open
-				// after an error.
+				// The dialog stays open after an error: only an unchanged name or a successful move
+				// sets OK.
 				DialogResult = DialogResult.None;
 				textBoxFolder.Focus();
 				return;

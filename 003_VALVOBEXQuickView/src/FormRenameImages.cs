@@ -139,7 +139,6 @@ namespace VALVOBEX.QuickView {
 			// 
 			// buttonOK
 			// 
-			this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.buttonOK.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.buttonOK.Location = new System.Drawing.Point(384, 392);
 			this.buttonOK.Name = "buttonOK";
@@ -543,9 +542,11 @@ namespace VALVOBEX.QuickView {
 				textFileName.Select(0, textFileName.Text.Length);
 				MessageBox.Show(ThermaResources.GetResourceString("errIllegalChars") + "\r\n" + ILLEGAL_CHARS,
 				ThermaResources.GetAppName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
-				// Setting None keeps the dialog open even though the button's DialogResult is OK.
-				DialogResult = DialogResult.None;
 				textFileName.Focus();
+			}
+			else {
+				// OK is set only here: Mono closes a dialog as soon as a button's DialogResult is applied.
+				DialogResult = DialogResult.OK;
 			}
 		}
 		#endregion

@@ -134,7 +134,6 @@ namespace VALVOBEX.QuickView
 			// 
 			// buttonOK
 			// 
-			this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.buttonOK.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonOK.Location = new System.Drawing.Point(224, 224);
 			this.buttonOK.Name = "buttonOK";
@@ -307,11 +306,10 @@ namespace VALVOBEX.QuickView
 				MessageBox.Show(msg, ThermaResources.GetAppName(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
 				textBoxTemplate.Focus();
-				// buttonOK carries DialogResult.OK, so reset to None to keep the dialog open.
-				this.DialogResult = DialogResult.None;
 				return;
 			}
 
+			// OK is set only here: Mono closes a dialog as soon as a button's DialogResult is applied.
 			this.DialogResult = DialogResult.OK;
 		}
 

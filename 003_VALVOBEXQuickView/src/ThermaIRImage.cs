@@ -814,9 +814,9 @@ namespace VALVOBEX.QuickView
 			ExtractAnalysis();
 			ExtractIsotherms();
 
-			// A unit change on an unmodified image keeps it unmodified; every other image update
-			// marks it modified.
-			if( unitModified && !modified )
+			// A unit or zoom change on an unmodified image keeps it unmodified; every other image
+			// update marks it modified.
+			if( (unitModified || zoomModified) && !modified )
 			{
 				modified = false;
 			}

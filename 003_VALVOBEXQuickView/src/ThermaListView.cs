@@ -793,8 +793,8 @@ namespace VALVOBEX.QuickView
 					DateTime creationDate = new DateTime(0);
 					try
 					{
-						using (FileStream fs = new FileStream(item.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-						using (Image img = Image.FromStream(fs))
+						// From the file (closed again once read): under Mono a stream gives no property items (EXIF)
+						using (Image img = Image.FromFile(item.FileName))
 						{
 							width = img.Width;
 							height = img.Height;

@@ -427,8 +427,17 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
+		/// <summary>Keys that a focused text box uses itself (an in-place rename): they reach it, not the tools.</summary>
+		private static readonly Keys[] TextBoxKeys = { Keys.Delete, Keys.Control | Keys.A, Keys.Control | Keys.C, Keys.Control | Keys.V,
+			Keys.Control | Keys.X, Keys.Control | Keys.Z };
+
 		private void ContainerKeyDown(object sender, KeyEventArgs e)
 		{
+			Control focused = dockWithinContainer;
+			while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
+				focused = ((ContainerControl)focused).ActiveControl;
+			if (focused is TextBoxBase && focused.Focused && Array.IndexOf(TextBoxKeys, e.KeyData) >= 0)
+				return;
 			foreach (ToolBase t in AllRoots())
 			{
 				if (t.SharedProps.Shortcut != Shortcut.None && (Keys)t.SharedProps.Shortcut == e.KeyData && t.SharedProps.Enabled && t.SharedProps.Visible)
