@@ -69,11 +69,11 @@ namespace Tests
 			Pump(500);
 		}
 
-		/// <summary>Selects the list's item with this file name.</summary>
-		public void Select(string fileName)
+		/// <summary>Selects the list's items with these file names.</summary>
+		public void Select(params string[] fileNames)
 		{
 			foreach (ListViewItem item in List.Items)
-				item.Selected = Path.GetFileName(((ThermaListViewItem)item).FileName) == fileName;
+				item.Selected = Array.IndexOf(fileNames, Path.GetFileName(((ThermaListViewItem)item).FileName)) >= 0;
 			Pump(800);
 		}
 
@@ -87,8 +87,8 @@ namespace Tests
 			}
 		}
 
-		/// <summary>Answers the next modal dialog (a form or a message box) that opens.</summary>
-		public static void OnDialog(Action<Form> answer)
+		/// <summary>Answers the next modal dialog (a form or a message box) that opens; dispose the timer to stop waiting.</summary>
+		public static System.Windows.Forms.Timer OnDialog(Action<Form> answer)
 		{
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 			timer.Interval = 100;
@@ -106,6 +106,7 @@ namespace Tests
 				}
 			};
 			timer.Start();
+			return timer;
 		}
 
 		/// <summary>Clicks the dialog's button with this text (mnemonic marks ignored).</summary>

@@ -14,13 +14,19 @@ namespace Tests
 	{
 		const string ReporterKey = @"Software\TeldaVo\Reporter 8.0";
 
+		/// <summary>What a tool (pdfinfo, pdftotext) writes about a PDF file.</summary>
+		static string Run(string tool, string args)
+		{
+			Process p = Process.Start(new ProcessStartInfo(tool, args) { UseShellExecute = false, RedirectStandardOutput = true });
+			string output = p.StandardOutput.ReadToEnd();
+			p.WaitForExit();
+			return output;
+		}
+
 		/// <summary>The number of pages of a PDF file (pdfinfo).</summary>
 		static int Pages(string pdf)
 		{
-			Process p = Process.Start(new ProcessStartInfo("pdfinfo", "\"" + pdf + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-			string info = p.StandardOutput.ReadToEnd();
-			p.WaitForExit();
-			return int.Parse(Regex.Match(info, @"Pages:\s+(\d+)").Groups[1].Value);
+			return int.Parse(Regex.Match(Run("pdfinfo", "\"" + pdf + "\""), @"Pages:\s+(\d+)").Groups[1].Value);
 		}
 
 		/// <summary>Waits until the file exists and its size stays put.</summary>
@@ -51,6 +57,9 @@ namespace Tests
 			DateTime start = DateTime.Now.AddSeconds(-1);
 			using (App app = AllSelected())
 			{
+				// Print still prints after a Print Preview
+				App.OnDialog(f => f.Close());
+				app.Click("PrintPreview");
 				App.OnDialog(f => App.Press(f, "OK"));
 				app.Click("Print");
 			}
@@ -62,8 +71,8 @@ namespace Tests
 							pdf = file;
 			Assert.NotNull(pdf);
 			WaitFor(pdf.FullName);
-			// Four images; Motor's tables run past the page end, so its file info breaks onto a page of its own
-			Assert.Equal(5, Pages(pdf.FullName));
+			// Four images, a page each, as the preview shows them
+			Assert.Equal(4, Pages(pdf.FullName));
 			// The image fills the top of its page's frame
 			string png = Path.Combine(App.NewFolder(), "page");
 			Process.Start(new ProcessStartInfo("pdftoppm", "-r 20 -f 1 -l 1 -singlefile -png \"" + pdf.FullName + "\" \"" + png + "\"") { UseShellExecute = false }).WaitForExit();
@@ -75,18 +84,36 @@ namespace Tests
 		public void SaveAsPdfWritesThePagesIntoTheNamedFile()
 		{
 			string pdf = Path.Combine(App.NewFolder(), "Report.pdf");
-			using (App app = AllSelected())
+			using (App app = new App())
 			{
+				app.Select("FuseBox.img", "Motor.img");
 				Assert.True(app.Toolbars.Tools["SaveAsPDF"].SharedProps.Enabled);
+				// After a Print the file name is the only question (a further "Save As" gets Cancel: no file)
+				App.OnDialog(f => App.Press(f, "OK"));
+				app.Click("Print");
+				System.Windows.Forms.Timer further = null;
 				App.OnDialog(f =>
 				{
 					App.Find(f, c => c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = pdf;
 					App.Press(f, "Save");
+					further = App.OnDialog(g => App.Press(g, "Cancel"));
 				});
 				app.Click("SaveAsPDF");
+				further.Dispose();
 			}
 			Assert.True(File.Exists(pdf));
-			Assert.Equal(5, Pages(pdf));
+			// The pages as the preview shows them: each image's file name and date within its page's frame (A4, 72 pt margins)
+			Assert.Equal(2, Pages(pdf));
+			string[] names = { "FuseBox.img", "Motor.img" };
+			for (int page = 1; page <= 2; page++)
+				foreach (string word in new string[] { names[page - 1], "Date:" })
+				{
+					Match box = Regex.Match(Run("pdftotext", "-bbox -f " + page + " -l " + page + " \"" + pdf + "\" -"),
+						"xMin=\"(\\d+)\\S*\" yMin=\"(\\d+)\\S*\" xMax=\"(\\d+)\\S*\" yMax=\"(\\d+)\\S*\">[^<]*" + Regex.Escape(word) + "<");
+					Assert.True(box.Success, word + " on page " + page);
+					Assert.True(int.Parse(box.Groups[1].Value) >= 72 && int.Parse(box.Groups[2].Value) >= 72 &&
+						int.Parse(box.Groups[3].Value) < 523 && int.Parse(box.Groups[4].Value) < 770, box.Value);
+				}
 		}
 
 		[Fact]

@@ -673,15 +673,19 @@ namespace VALVOBEX.QuickView
 
 		#region Output
 		/// <summary>
-		/// One document for print, preview, page setup and PDF: each selected image on its pages.
+		/// A new document for each print, preview, page setup and PDF (the print dialogs keep their
+		/// print controllers on it) with the settings of the last one: each selected image on its pages.
 		/// </summary>
 		private PrintDocument GetPrintDocument()
 		{
-			if (printDocument == null)
+			PrintDocument lastDocument = printDocument;
+			printDocument = new PrintDocument();
+			printDocument.BeginPrint += new PrintEventHandler(printDocument_BeginPrint);
+			printDocument.PrintPage += new PrintPageEventHandler(printDocument_PrintPage);
+			if (lastDocument != null)
 			{
-				printDocument = new PrintDocument();
-				printDocument.BeginPrint += new PrintEventHandler(printDocument_BeginPrint);
-				printDocument.PrintPage += new PrintPageEventHandler(printDocument_PrintPage);
+				printDocument.PrinterSettings = lastDocument.PrinterSettings;
+				printDocument.DefaultPageSettings = lastDocument.DefaultPageSettings;
 			}
 			// Prints show the images as saved
 			if (irImage.Modified)
@@ -693,10 +697,21 @@ namespace VALVOBEX.QuickView
 		private void printDocument_BeginPrint(object sender, PrintEventArgs e)
 		{
 			printIndex = 0;
+			// Mono makes its printer graphics with this dpi: 72, that of PostScript's points (see PrintPage)
+			if (Type.GetType("Mono.Runtime") != null)
+				printDocument.DefaultPageSettings.PrinterResolution.X = printDocument.DefaultPageSettings.PrinterResolution.Y = 72;
 		}
 
 		private void printDocument_PrintPage(object sender, PrintPageEventArgs e)
 		{
+			// Mono's printer graphics (no visible area) converts lines and images from 1/100 inch to
+			// points but draws text at its units taken as points (100/72 too far and too big). In pixels
+			// of 72 dpi both are points and the text measures are the preview's: pixels, scaled to 1/100 inch.
+			if (e.Graphics.VisibleClipBounds.IsEmpty)
+			{
+				e.Graphics.PageUnit = GraphicsUnit.Pixel;
+				e.Graphics.Transform = new System.Drawing.Drawing2D.Matrix(72F / 100F, 0F, 0F, 72F / 100F, 0F, 0F);
+			}
 			if (printIndex < listViewImages.SelectedItems.Count)
 			{
 				ThermaListViewItem item = (ThermaListViewItem)listViewImages.SelectedItems[printIndex];
