@@ -176,6 +176,8 @@ namespace Tests
 				bool openAfterErrors = false;
 				App.OnDialog(f =>
 				{
+					bool closing = false;
+					f.FormClosing += delegate { closing = true; };
 					TextBox emis = (TextBox)App.Find(f, c => c.Name == "textBoxEmis");
 					Assert.Equal("0.95", emis.Text);
 					emis.Text = "2";
@@ -186,7 +188,7 @@ namespace Tests
 					string[] second = App.OnMessageBox();
 					App.Press(f, "OK");
 					messages[1] = second[0];
-					openAfterErrors = f.Visible;
+					openAfterErrors = !closing;
 					emis.Text = "0.5";
 					App.Press(f, "OK");
 				});
