@@ -704,10 +704,12 @@ namespace VALVOBEX.QuickView
 
 		private void printDocument_PrintPage(object sender, PrintPageEventArgs e)
 		{
-			// Mono's printer graphics (no visible area) converts lines and images from 1/100 inch to
-			// points but draws text at its units taken as points (100/72 too far and too big). In pixels
-			// of 72 dpi both are points and the text measures are the preview's: pixels, scaled to 1/100 inch.
-			if (e.Graphics.VisibleClipBounds.IsEmpty)
+			// Mono's printer graphics (no visible area) has its origin at the page corner, as a preview's.
+			// It converts lines and images from 1/100 inch to points but draws text at its units taken as
+			// points (100/72 too far and too big). In pixels of 72 dpi both are points and the text
+			// measures are the preview's: pixels, scaled to 1/100 inch.
+			bool monoPrinter = e.Graphics.VisibleClipBounds.IsEmpty;
+			if (monoPrinter)
 			{
 				e.Graphics.PageUnit = GraphicsUnit.Pixel;
 				e.Graphics.Transform = new System.Drawing.Drawing2D.Matrix(72F / 100F, 0F, 0F, 72F / 100F, 0F, 0F);
@@ -715,8 +717,7 @@ namespace VALVOBEX.QuickView
 			if (printIndex < listViewImages.SelectedItems.Count)
 			{
 				ThermaListViewItem item = (ThermaListViewItem)listViewImages.SelectedItems[printIndex];
-				// A printer graphics without a visible area (Mono's) has its origin at the page corner, as a preview's
-				item.PrintImage(e, printDocument.PrintController.IsPreview || e.Graphics.VisibleClipBounds.IsEmpty);
+				item.PrintImage(e, printDocument.PrintController.IsPreview || monoPrinter);
 			}
 			printIndex++;
 			e.HasMorePages = printIndex < listViewImages.SelectedItems.Count;
