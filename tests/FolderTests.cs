@@ -155,7 +155,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void NewFolderIsNamedAndRenamedWithNameChecksThenDeleted()
+		public void NewFolderIsNamedAndRenamedWithNameChecksThenDeletedAfterAsking()
 		{
 			using (App app = new App())
 			{
@@ -205,6 +205,19 @@ namespace Tests
 				Assert.True(Node(app, renamed).Selected);
 				Assert.Equal(renamed, app.List.ImageFolder);
 
+				// OK on the same name keeps the folder selected
+				App.OnDialog(f => App.Press(f, "OK"));
+				app.Click("RenameFolder");
+				Assert.True(Node(app, renamed).Selected);
+
+				// Delete Folder asks first: No keeps the folder, Yes deletes it
+				string[] asked = new string[1];
+				App.OnDialog(f => { asked[0] = App.MessageText(f); App.Press(f, "No"); });
+				app.Click("DeleteFolder");
+				Assert.Contains(renamed, asked[0]);
+				Assert.True(Directory.Exists(renamed));
+				Assert.True(Node(app, renamed).Selected);
+				App.OnDialog(f => App.Press(f, "Yes"));
 				app.Click("DeleteFolder");
 				Assert.False(Directory.Exists(renamed));
 				Assert.Null(Node(app, renamed));
@@ -219,14 +232,14 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ThumbnailsDraggedOntoAFolderMoveThereAndLeaveTheList()
+		public void SelectedThumbnailsDraggedOntoAFolderMoveThereAndLeaveTheList()
 		{
 			using (App app = new App())
 			{
 				string site = Path.Combine(app.Folder, "SiteB");
 				Directory.CreateDirectory(site);
 				app.Click("Refresh");
-				app.Select("Motor.img");
+				app.Select("Motor.img", "FuseBox.img");
 				Node(app, app.Folder).Expanded = true;
 				UltraTreeNode node = Node(app, site);
 				Point from = app.List.PointToScreen(app.List.SelectedItems[0].Bounds.Location + new Size(20, 20));
@@ -240,7 +253,8 @@ namespace Tests
 				App.Pump(1000);
 				Assert.True(File.Exists(Path.Combine(site, "Motor.img")));
 				Assert.False(File.Exists(Path.Combine(app.Folder, "Motor.img")));
-				Assert.Equal(3, app.List.Items.Count);
+				Assert.True(File.Exists(Path.Combine(site, "FuseBox.img")));
+				Assert.Equal(2, app.List.Items.Count);
 			}
 		}
 

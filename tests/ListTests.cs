@@ -204,6 +204,16 @@ namespace Tests
 				Assert.True(File.Exists(Path.Combine(other, "Motor.img")));
 				Assert.True(File.Exists(Path.Combine(app.Folder, "Motor.img")));
 
+				// A paste over another file of the same name asks: No keeps that file, Yes replaces it
+				File.Copy(Path.Combine(app.Folder, "FuseBox.img"), Path.Combine(other, "Motor.img"), true);
+				foreach (string answer in new[] { "No", "Yes" })
+				{
+					App.OnDialog(f => App.Press(f, answer));
+					app.Click("Paste");
+					Assert.Equal(File.ReadAllBytes(Path.Combine(app.Folder, answer == "No" ? "FuseBox.img" : "Motor.img")),
+						File.ReadAllBytes(Path.Combine(other, "Motor.img")));
+				}
+
 				app.List.ImageFolder = app.Folder;
 				app.Select("FuseBox.img");
 				app.Click("Cut");

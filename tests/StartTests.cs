@@ -38,15 +38,25 @@ namespace Tests
 
 			List<string> shown = new List<string>();
 			Action<Form> answer = null;
-			answer = f => { shown.Add(App.MessageText(f)); if (shown.Count < 2) App.OnDialog(answer); App.Press(f, "OK"); };
-			Registry.ClassesRoot.CreateSubKey(SdkKey).SetValue("", Path.Combine(Path.GetTempPath(), "gone", "mtxsdk.dll"));
+			System.Windows.Forms.Timer timer = null;
+			answer = f => { shown.Add(App.MessageText(f)); timer = App.OnDialog(answer); App.Press(f, "OK"); };
+			timer = App.OnDialog(answer);
 			try
 			{
-				App.OnDialog(answer);
+				// A newer minor version than the oldest accepted (QuickView.exe's own 2.1.0.0) starts without a message
+				string newer = typeof(FormMain).Assembly.Location;
+				Assert.Equal("2.1.0.0", FileVersion.GetVersion(newer));
+				Registry.ClassesRoot.CreateSubKey(SdkKey).SetValue("", newer);
+				Assert.True((bool)isDllsOK.Invoke(null, null));
+				Assert.False(FileVersion.IsOldVersion(newer, 2, 0, 4, 14));
+				Assert.True(FileVersion.IsOldVersion(newer, 2, 2, 0, 0));
+
+				Registry.ClassesRoot.CreateSubKey(SdkKey).SetValue("", Path.Combine(Path.GetTempPath(), "gone", "mtxsdk.dll"));
 				Assert.False((bool)isDllsOK.Invoke(null, null));
 			}
 			finally
 			{
+				timer.Dispose();
 				Registry.ClassesRoot.CreateSubKey(SdkKey).SetValue("", sdk);
 			}
 			ThermaResources.LoadLanguage();

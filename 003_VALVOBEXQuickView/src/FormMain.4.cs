@@ -590,8 +590,8 @@ namespace VALVOBEX.QuickView
 			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
 				return;
 
-			// Without the folder watcher the tree is rebuilt and the renamed folder selected
-			string renamed = parent;
+			// Without the folder watcher the tree is rebuilt and the renamed (or unchanged) folder selected
+			string renamed = folder;
 			foreach (string dir in Directory.GetDirectories(parent))
 				if (Array.IndexOf(before, dir) < 0)
 					renamed = dir;

@@ -1,12 +1,14 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 
 namespace VALVOBEX.QuickView
 {
 	/// <summary>
 	/// Copies, moves or deletes files and folders, one destination per source. The work is done
-	/// with System.IO and no dialog is shown: an existing destination file is replaced, a copy onto
-	/// itself gets a "Copy of" name, and a failed item does not stop the others.
+	/// with System.IO. With an owner window it asks there, as the shell does, once before deleting
+	/// and before replacing each existing file (No skips that file); a copy onto itself gets a
+	/// "Copy of" name, and a failed item does not stop the others.
 	/// </summary>
 	public class ShellFileOperation
 	{
@@ -28,6 +30,8 @@ namespace VALVOBEX.QuickView
 		public bool DoOperation()
 		{
 			bool done = true;
+			if (Operation == FileOperations.FO_DELETE && !Ask("msgDeleteFiles", String.Join(", ", SourceFiles)))
+				return false;
 			for (int i = 0; i < SourceFiles.Length; i++)
 			{
 				string source = SourceFiles[i].TrimEnd('\\', '/');
@@ -49,18 +53,23 @@ namespace VALVOBEX.QuickView
 						dest = CopyName(dest);
 					}
 					if (Operation == FileOperations.FO_COPY)
-						Copy(source, dest);
+						done &= Copy(source, dest);
 					else if (Directory.Exists(source))
 					{
-						Copy(source, dest);
-						Directory.Delete(source, true);
+						// A folder with a skipped file stays where it was
+						if (Copy(source, dest))
+							Directory.Delete(source, true);
+						else
+							done = false;
 					}
-					else
+					else if (!File.Exists(dest) || Ask("msgReplaceFile", dest))
 					{
 						if (File.Exists(dest))
 							File.Delete(dest);
 						File.Move(source, dest);
 					}
+					else
+						done = false;
 				}
 				catch
 				{
@@ -71,18 +80,32 @@ namespace VALVOBEX.QuickView
 		}
 
 		/// <summary>
-		/// Copies a file, or a folder with all it holds.
+		/// Copies a file, or a folder with all it holds; returns false when a file was skipped.
 		/// </summary>
-		private static void Copy(string source, string dest)
+		private bool Copy(string source, string dest)
 		{
 			if (!Directory.Exists(source))
 			{
+				if (File.Exists(dest) && !Ask("msgReplaceFile", dest))
+					return false;
 				File.Copy(source, dest, true);
-				return;
+				return true;
 			}
 			Directory.CreateDirectory(dest);
+			bool copied = true;
 			foreach (string entry in Directory.GetFileSystemEntries(source))
-				Copy(entry, Path.Combine(dest, Path.GetFileName(entry)));
+				copied &= Copy(entry, Path.Combine(dest, Path.GetFileName(entry)));
+			return copied;
+		}
+
+		/// <summary>
+		/// Asks the question of the language file on the owner window; without one it answers yes.
+		/// </summary>
+		private bool Ask(string key, string name)
+		{
+			return OwnerWindow == IntPtr.Zero || MessageBox.Show(Control.FromHandle(OwnerWindow),
+				String.Format(ThermaResources.GetResourceString(key), name), ThermaResources.GetAppName(),
+				MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
 		}
 
 		/// <summary>

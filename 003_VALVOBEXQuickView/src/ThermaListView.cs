@@ -61,6 +61,7 @@ namespace VALVOBEX.QuickView
 		private Thread thumbnailThread = null;
 		private volatile int generation = 0;
 		private bool threadPending = false;
+		private ListViewItem[] pressedSelection = new ListViewItem[0];
 		private bool updatingSelection = false;
 		private string shownFile = null;
 		private bool shownIsIr = false;
@@ -465,6 +466,9 @@ namespace VALVOBEX.QuickView
 		protected override void OnItemDrag(ItemDragEventArgs e)
 		{
 			base.OnItemDrag(e);
+			if (Array.IndexOf(pressedSelection, e.Item) >= 0)
+				foreach (ListViewItem item in pressedSelection)
+					item.Selected = true;
 			string[] files = SelectedFileNames();
 			if (files.Length == 0)
 				return;
@@ -473,6 +477,18 @@ namespace VALVOBEX.QuickView
 			// loads its folder again after that.
 			if (DoDragDrop(new DataObject(DataFormats.FileDrop, files), DragDropEffects.Copy | DragDropEffects.Move) == DragDropEffects.Move)
 				BeginInvoke(new LoadFolderDelegate(LoadFolder), new object[] { null });
+		}
+
+		/// <summary>
+		/// Mono's list leaves only the pressed item selected before a drag can start, so the
+		/// selection at the press is kept for the drag of an image in it.
+		/// </summary>
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			pressedSelection = new ListViewItem[SelectedItems.Count];
+			if (ModifierKeys == Keys.None)
+				SelectedItems.CopyTo(pressedSelection, 0);
+			base.OnMouseDown(e);
 		}
 
 		protected override void OnHandleCreated(EventArgs e)
@@ -726,6 +742,8 @@ namespace VALVOBEX.QuickView
 				for (int i = 0; i < files.Length; i++)
 					destFiles[i] = Path.Combine(destFolder, Path.GetFileName(files[i]));
 				shellOp.DestFiles = destFiles;
+				// Only a copy or move asks its questions here; Delete has asked its own.
+				shellOp.OwnerWindow = Handle;
 			}
 			return shellOp.DoOperation();
 		}

@@ -671,8 +671,8 @@ using UltraTree_Drag_and_Drop_CS;
 			shellOp.DoOperation();
 
 			// On NT-based systems the folder watcher removes the node; other platforms rebuild the
-			// tree by hand.
-			if (System.Environment.OSVersion.Platform != PlatformID.Win32NT)
+			// tree by hand once the folder is gone.
+			if (System.Environment.OSVersion.Platform != PlatformID.Win32NT && !Directory.Exists(files[0]))
 			{
 				//select parent before refreshing
 				if (node != null)

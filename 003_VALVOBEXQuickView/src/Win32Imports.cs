@@ -92,13 +92,19 @@ namespace VALVOBEX.QuickView
 
 						if ( majorCheck )
 						{
+							if (minor > minMinor)
+							{
+								revisionCheck = true;
+								buildCheck = true;
+							}
 							if ( minorCheck && (revision > minRevision))
 							{
 								buildCheck = true;
 							}
 						}
-						// Any failing part marks the file as old; a version string that is empty
-						// or does not have four parts leaves retVal false.
+						// A part below its minimum marks the file as old unless a part before it is
+						// above its minimum; a version string that is empty or does not have four
+						// parts leaves retVal false.
 						if ( (!majorCheck) || (!minorCheck) || (!revisionCheck) || (!buildCheck) )
 						{
 							retVal = true;
