@@ -204,7 +204,7 @@ namespace Tests
 				Assert.True(File.Exists(Path.Combine(other, "Motor.img")));
 				Assert.True(File.Exists(Path.Combine(app.Folder, "Motor.img")));
 
-				// A paste over another file of the same name asks: No keeps that file, Yes replaces it
+				// A paste over another file of the same name asks: No keeps that file, Yes replaces it (and shows it)
 				File.Copy(Path.Combine(app.Folder, "FuseBox.img"), Path.Combine(other, "Motor.img"), true);
 				foreach (string answer in new[] { "No", "Yes" })
 				{
@@ -212,6 +212,7 @@ namespace Tests
 					app.Click("Paste");
 					Assert.Equal(File.ReadAllBytes(Path.Combine(app.Folder, answer == "No" ? "FuseBox.img" : "Motor.img")),
 						File.ReadAllBytes(Path.Combine(other, "Motor.img")));
+					Assert.StartsWith(answer == "No" ? "Cabinet" : "Pump motor", app.Get<UltraLabel>("ultraLabelDescription").Text);
 				}
 
 				app.List.ImageFolder = app.Folder;

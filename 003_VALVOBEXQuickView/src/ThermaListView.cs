@@ -298,7 +298,8 @@ namespace VALVOBEX.QuickView
 				effect.Read(bytes, 0, 4);
 				move = (BitConverter.ToInt32(bytes, 0) & (int)DragDropEffects.Move) != 0;
 			}
-			SaveModifiedImage();
+			// A pasted file may replace the shown one, which is then opened again.
+			ReleaseShownImage();
 			bool done = DoFileOperation(move ? ShellFileOperation.FileOperations.FO_MOVE :
 				ShellFileOperation.FileOperations.FO_COPY, files, imageFolder);
 			// Cut files are gone from where they were, so the clipboard is emptied.
