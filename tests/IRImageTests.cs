@@ -79,6 +79,17 @@ namespace Tests
 				// The copies are in the list; the shown image stays unchanged
 				Assert.Equal(8, app.List.Items.Count);
 				Assert.False(app.IRImage.Modified);
+
+				// A save that fails is shown
+				string[] shown = App.OnMessageBox();
+				app.IRImage.SaveAs(Path.Combine(app.Folder, "gone", "Copy.img"), ThermaIRImage.ImageFormat.OriginalFormat);
+				Assert.NotNull(shown[0]);
+				string motor = Path.Combine(app.Folder, "Motor.img");
+				File.Delete(motor);
+				Directory.CreateDirectory(motor);
+				shown = App.OnMessageBox();
+				app.Click("Save");
+				Assert.NotNull(shown[0]);
 			}
 		}
 

@@ -106,18 +106,23 @@ namespace VALVOBEX.QuickView
 				return;
 			}
 
-			// Any exception stops extraction silently; tags already added stay in the dictionary,
-			// so the result can be a partial set.
+			// A tag that fails to format is skipped and the later tags are still read.
 			try
 			{
 				foreach ( PropertyItem pi in img.PropertyItems)
 				{
-					String value = this.FormatValue( pi );
-					// Empty results are not stored, so GetExifData returns the same empty string
-					// for a tag that formatted to nothing as for one that was never present.
-					if ( value.Length > 0 )
+					try
 					{
-						dictionary.Add( pi.Id, value );
+						String value = this.FormatValue( pi );
+						// Empty results are not stored, so GetExifData returns the same empty string
+						// for a tag that formatted to nothing as for one that was never present.
+						if ( value.Length > 0 )
+						{
+							dictionary.Add( pi.Id, value );
+						}
+					}
+					catch
+					{
 					}
 				}
 			}

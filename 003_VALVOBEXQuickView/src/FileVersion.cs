@@ -24,7 +24,7 @@ namespace VALVOBEX.QuickView
 			{
 				short* translation;
 				uint len;
-				string version;
+				IntPtr version;
 				if (!Win32Imports.GetFileVersionInfo(fileName, handle, size, buffer))
 					return "";
 				if (!Win32Imports.VerQueryValue(buffer, @"\VarFileInfo\Translation", out translation, out len) || len < 4)
@@ -32,9 +32,9 @@ namespace VALVOBEX.QuickView
 
 				// The string table is named by language and code page, e.g. "040904B0".
 				string subBlock = String.Format(@"\StringFileInfo\{0:X4}{1:X4}\FileVersion", (ushort)translation[0], (ushort)translation[1]);
-				if (!Win32Imports.VerQueryValue(buffer, subBlock, out version, out len) || version == null)
+				if (!Win32Imports.VerQueryValue(buffer, subBlock, out version, out len) || version == IntPtr.Zero)
 					return "";
-				return version;
+				return Marshal.PtrToStringAnsi(version);
 			}
 			finally
 			{

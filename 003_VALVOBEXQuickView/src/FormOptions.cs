@@ -285,6 +285,7 @@ namespace VALVOBEX.QuickView
 
       if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
         textBoxDefaultfolder.Text = folderBrowserDialog.SelectedPath;
+      folderBrowserDialog.Dispose();
     }
 
     /// <summary>

@@ -520,8 +520,10 @@ namespace VALVOBEX.QuickView
 					ImageSaved( this, new ImageSavedEventArgs( this.currentFilename ) );
 				modified = false;
 			}
-			catch
+			catch( Exception e )
 			{
+				// The user is told; the image stays modified.
+				MessageBox.Show( e.Message, ThermaResources.GetAppName(), MessageBoxButtons.OK, MessageBoxIcon.Error );
 			}
 		}
 
@@ -540,8 +542,9 @@ namespace VALVOBEX.QuickView
 				// name.
 				img.SaveImgFile( fileName, (short)imageFormat );
 			}
-			catch
+			catch( Exception e )
 			{
+				MessageBox.Show( e.Message, ThermaResources.GetAppName(), MessageBoxButtons.OK, MessageBoxIcon.Error );
 			}
 		}
 		#endregion

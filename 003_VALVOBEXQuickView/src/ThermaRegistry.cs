@@ -446,7 +446,9 @@ namespace VALVOBEX.QuickView
                     // A missing value makes GetValue return null and ToString throw; the catch
                     // turns that into false. Any stored value is compared by its text, so both
                     // DWORD 1 and string "1" count as registered.
-                    registered = ( key.GetValue(REGKEY_REGISTERED).ToString() == "1" );
+                    object value = key.GetValue(REGKEY_REGISTERED);
+                    key.Close();
+                    registered = ( value.ToString() == "1" );
                 }
             }
             catch
@@ -466,7 +468,9 @@ namespace VALVOBEX.QuickView
                 {
                     // Same rule as IsRegistered: a missing value reads as false, and the value
                     // counts as set only when its text is exactly "1".
-                    autoSave = ( key.GetValue(REGKEY_AUTOSAVE).ToString() == "1" );
+                    object value = key.GetValue(REGKEY_AUTOSAVE);
+                    key.Close();
+                    autoSave = ( value.ToString() == "1" );
                 }
             }
             catch
@@ -582,6 +586,7 @@ namespace VALVOBEX.QuickView
                         shortcuts.Add(sc);
                     }
                 }
+                key.Close();
             }
             catch
             {
@@ -639,6 +644,7 @@ namespace VALVOBEX.QuickView
                     {
                         key.SetValue(REGKEY_REGISTERED, 0);
                     }
+                    key.Close();
                 }
             }
             catch
@@ -915,13 +921,11 @@ namespace VALVOBEX.QuickView
             catch
             {
             }
-            // Left and top are clamped to zero or more. The stored width and height are then
-            // raised to at least left and top, so a stored width of 50 with a left of 100 comes
-            // back as 100.
+            // Left, top, width and height are clamped to zero or more.
             posX1 = Math.Max(0, posX1);
             posY1 = Math.Max(0, posY1);
-            posX2 = Math.Max(posX1, posX2);
-            posY2 = Math.Max(posY1, posY2);
+            posX2 = Math.Max(0, posX2);
+            posY2 = Math.Max(0, posY2);
             // The third and fourth values are used as width and height, matching what
             // SetWindowRect stores under x2 and y2. With no stored values this gives a window at
             // (10,10) that is 800 by 600.

@@ -21,10 +21,11 @@ namespace VALVOBEX.QuickView
 		[DllImport("version.dll", EntryPoint="GetFileVersionInfoSize")]
 		public static extern int GetFileVersionInfoSize(string sFileName, out int handle);
 
+		// The value points into pBlock, so it is read with Marshal.PtrToStringAnsi and never freed.
 		[DllImport("version.dll", EntryPoint="VerQueryValue")]
 		public static extern bool VerQueryValue(byte[] pBlock, 
 												 string pSubBlock, 
-												 out string pValue,
+												 out IntPtr pValue,
 												 out uint len);
 
 		// This version of version query is used when the block is not a string.
@@ -115,6 +116,7 @@ namespace VALVOBEX.QuickView
 			catch
 			{
 				// Assume error. Return true (indicating that the version of the file could be out of date ).
+				retVal = true;
 			}
 			return retVal;
 		}

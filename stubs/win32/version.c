@@ -101,7 +101,7 @@ BOOL GetFileVersionInfo(const char *name, int handle, int size, unsigned char *b
 }
 
 /* Walks the VS_VERSIONINFO nodes named by sub ("\StringFileInfo\040904B0\FileVersion", "\VarFileInfo\Translation",
-   "\"). Text values come back as a malloc'ed UTF-8 copy (Mono frees a returned string), others point into the block. */
+   "\"). Text values come back as a UTF-8 copy that stays until the next call, others point into the block. */
 BOOL VerQueryValue(const unsigned char *block, const char *sub, void **value, unsigned *len)
 {
 	const unsigned char *node = block;
@@ -130,7 +130,9 @@ BOOL VerQueryValue(const unsigned char *block, const char *sub, void **value, un
 						*o++ = 0xE0 | ch >> 12, *o++ = 0x80 | (ch >> 6 & 0x3F), *o++ = 0x80 | (ch & 0x3F);
 				}
 				*o = 0;
-				*value = s;
+				static char *last;
+				free(last);
+				*value = last = s;
 				*len = rd16(node + 2);
 			} else {
 				*value = (void *)val;
