@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -114,6 +115,43 @@ namespace Tests
 					Assert.True(int.Parse(box.Groups[1].Value) >= 72 && int.Parse(box.Groups[2].Value) >= 72 &&
 						int.Parse(box.Groups[3].Value) < 523 && int.Parse(box.Groups[4].Value) < 770, box.Value);
 				}
+		}
+
+		[Fact]
+		public void LongTextsWrapWithinTheirRowsAndPages()
+		{
+			string pdf = Path.Combine(App.NewFolder(), "Long.pdf");
+			using (App app = new App())
+			{
+				// FuseBox's description takes some twenty lines, that of a copy of Motor with a long file name four
+				Encoding latin = Encoding.GetEncoding("ISO-8859-1");
+				string fuse = Path.Combine(app.Folder, "FuseBox.img"), motor = Path.Combine(app.Folder, "Pump_motor_M2_drive_end_bearing_Hall3.img");
+				File.WriteAllText(fuse, latin.GetString(File.ReadAllBytes(fuse)).Replace("hot under load",
+					new StringBuilder().Insert(0, "runs hot under load, ", 40) + "end"), latin);
+				File.WriteAllText(motor, latin.GetString(File.ReadAllBytes(Path.Combine(app.Folder, "Motor.img"))).Replace("\\nwarmer than the motor body",
+					" is much warmer than the motor body and the non drive end; check the grease and the coupling before the next start"), latin);
+				app.Click("Refresh");
+				app.Select("FuseBox.img", Path.GetFileName(motor));
+				System.Windows.Forms.Timer further = null;
+				App.OnDialog(f =>
+				{
+					App.Find(f, c => c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = pdf;
+					App.Press(f, "Save");
+					further = App.OnDialog(g => App.Press(g, "Cancel"));
+				});
+				app.Click("SaveAsPDF");
+				further.Dispose();
+			}
+			// FuseBox's two pages, its description in lines as wide as the first, then one for the copy: its
+			// date below both lines of its file name
+			Assert.Equal(3, Pages(pdf));
+			string text = Run("pdftotext", "-f 1 -l 2 \"" + pdf + "\" -");
+			Assert.Contains("load, end", text);
+			foreach (string line in text.Split('\n'))
+				Assert.True(line.Length <= text.IndexOf('\n') + 5, line);
+			string words = Run("pdftotext", "-bbox -f 3 -l 3 \"" + pdf + "\" -");
+			Func<string, int> top = word => int.Parse(Regex.Match(words, "yMin=\"(\\d+)[^>]*>[^<]*" + Regex.Escape(word) + "<").Groups[1].Value);
+			Assert.True(top(".img") + 8 < top("Date:"));
 		}
 
 		[Fact]

@@ -55,9 +55,8 @@ namespace VALVOBEX.QuickView
                 throw new ArgumentNullException();
             }
             fileName = fi.FullName;
-            // FileDate is taken from the creation time, not the last write time, even though the
-            // field is named lastWrite; sorting by date and the printed date both use it.
-            lastWrite = fi.CreationTimeUtc.ToLocalTime();
+            // FileDate is the last write time; sorting by date and the printed date both use it.
+            lastWrite = fi.LastWriteTimeUtc.ToLocalTime();
             size = fi.Length;
             isIrImage = false;
             cameraModel = string.Empty;
@@ -476,6 +475,7 @@ namespace VALVOBEX.QuickView
             //draw rectangle arround printable area
             Pen p = new Pen(Color.Black);
             g.DrawRectangle(p, leftMargin, topMargin, printableWidth, printableHeight);
+            p.Dispose();
 
             //print the file name
             Font printFont;
@@ -600,10 +600,9 @@ namespace VALVOBEX.QuickView
                 {
                     documentTop = tempDocTop + fontHeight;
                 }
-                // The overflow test compares against printableHeight minus the bottom margin's
-                // distance below the printable height; after a break, printing goes on at the
-                // image top on the new page.
-                if (documentTop > (printableHeight - (bottomMargin - printableHeight)))
+                // The overflow test compares against the bottom of the printable area; after a
+                // break, printing goes on at the image top on the new page.
+                if (documentTop > (topMargin + printableHeight))
                 {
                     PageBreak(g, leftMargin, topMargin, printableWidth, printableHeight);
                     documentTop = boundsImage.Top;
@@ -617,7 +616,7 @@ namespace VALVOBEX.QuickView
             {
                 documentTop = tempDocTop + fontHeight;
             }
-            if (documentTop > (printableHeight - (bottomMargin - printableHeight)))
+            if (documentTop > (topMargin + printableHeight))
             {
                 PageBreak(g, leftMargin, topMargin, printableWidth, printableHeight);
                 documentTop = boundsImage.Top;
@@ -628,7 +627,7 @@ namespace VALVOBEX.QuickView
             {
                 documentTop = tempDocTop + fontHeight;
             }
-            if (documentTop > (printableHeight - (bottomMargin - printableHeight)))
+            if (documentTop > (topMargin + printableHeight))
             {
                 PageBreak(g, leftMargin, topMargin, printableWidth, printableHeight);
                 documentTop = boundsImage.Top;
@@ -1019,7 +1018,7 @@ namespace VALVOBEX.QuickView
                 }
                 // Draw the word and advance the x-position for the next word.
                 g.DrawString(word, printFont, Brushes.Black, new PointF(xPos, yPos));
-                xPos = xPos + width;
+                xPos = xPos + width + g.MeasureString(" ", printFont).Width;
             }
             // On return printArea starts at the last line drawn, so a following call continues
             // from there.

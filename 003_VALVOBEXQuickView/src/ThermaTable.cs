@@ -22,6 +22,10 @@ namespace VALVOBEX.QuickView
 		private float m_nYPos = 0;
 		private float m_nMaxWidth = 0;
 		private int m_nMaxLength = 0;
+		// Lines that wrapped or multi-line text added above row m_nRow and above the row after it.
+		private int m_nRow = 0;
+		private int m_nRowLines = 0;
+		private int m_nNextRowLines = 0;
 		private ArrayList m_arrOfColumns;
 		private System.Drawing.Graphics m_gGfx;
 
@@ -62,9 +66,15 @@ namespace VALVOBEX.QuickView
 
 				float y = 0;
 
+				if (nRow > m_nRow)
+				{
+					m_nRow = nRow;
+					m_nRowLines = m_nNextRowLines;
+				}
 				// Row height comes from this column's font, so SetColumnFont must have been called
 				// for nCol first or fntText is null here.
-				y = m_nYPos + (nRow*col.fntText.GetHeight(m_gGfx));
+				y = m_nYPos + ((nRow + m_nRowLines)*col.fntText.GetHeight(m_gGfx));
+				int nLines = col.nNumOfRows;
 
 				// Count the number of new lines in this string"\r\n"
 				int nNext = 0;
@@ -104,10 +114,10 @@ namespace VALVOBEX.QuickView
 						width = col.nXPos + m_gGfx.MeasureString(sTemp, col.fntText).Width;
 						// Grows the segment one character at a time until it reaches the table's
 						// maximum width or runs out of text.
-						while (width < m_nMaxWidth && count < sText.Length)
+						while (width < m_nMaxWidth && (count + nMod) < sText.Length)
 						{
 							count++;
-							sTemp = sText.Substring(start, (count - start));
+							sTemp = sText.Substring(start, count - (start - nMod));
 							width = col.nXPos + m_gGfx.MeasureString(sTemp, col.fntText).Width;
 						}
 						start = count;
@@ -116,7 +126,7 @@ namespace VALVOBEX.QuickView
 							break;
 						// Prefers breaking after the last space within the measured range so words
 						// stay whole; without a space the break is forced at count+nMod.
-						nLastSpace = sText.LastIndexOf(" ", count, count);
+						nLastSpace = sText.LastIndexOf(" ", count + nMod, sTemp.Length);
 						if (nLastSpace != -1)
 							sText = sText.Insert(nLastSpace + 1, "\r\n");
 						else if ((count+nMod) < sText.Length)
@@ -125,8 +135,9 @@ namespace VALVOBEX.QuickView
 						// Each inserted break adds an extra line that Height adds to the row
 						// count.
 						col.nNumOfRows++;
-						start = count + nMod;
-						count += col.nLength;
+						// The next segment starts after the break, words carried over included.
+						start = (nLastSpace != -1) ? nLastSpace + 3 : count + nMod;
+						count = start - nMod + col.nLength;
 					}
 				}
 				if (sText != null)
@@ -135,6 +146,7 @@ namespace VALVOBEX.QuickView
 					// We have to add the length  of our String(sText) to nChars
 					col.nChars += sText.Length;
 				}
+				m_nNextRowLines = Math.Max(m_nNextRowLines, m_nRowLines + col.nNumOfRows - nLines);
 				m_arrOfColumns[nCol] = col;
 			}
 			else ret = false;
@@ -194,13 +206,14 @@ namespace VALVOBEX.QuickView
 			m_nXPos = nXPos;
 			m_nYPos = nYPos;
 			m_gGfx = g;
+			m_nMaxLength = 32;
 			for (int iCnt = 0; iCnt < nNumOfColumns; iCnt++)
 			{
 				COLUMN col = new COLUMN();
 				// Initialize appends to the existing list, so it is meant for the parameterless
 				// constructor only.
 				col.nLength = 20;
-				col.nNumOfRows = m_nNumOfRows;
+				col.nNumOfRows = 0;
 				col.nChars = 0;
 				m_arrOfColumns.Add(col);
 			}
@@ -234,9 +247,9 @@ namespace VALVOBEX.QuickView
 					col = (COLUMN)m_arrOfColumns[0];
 					if (col.nChars > 0)
 					{
-						// Only column 0 is counted, and only after text has been drawn in it;
-						// otherwise the height is 0.
-						nHeight += col.fntText.GetHeight(m_gGfx) * (m_nNumOfRows + col.nNumOfRows);
+						// Counted in column 0's font once text has been drawn in it, with the lines
+						// that wrapped or multi-line text added to any row; otherwise the height is 0.
+						nHeight += col.fntText.GetHeight(m_gGfx) * (m_nNumOfRows + m_nNextRowLines);
 					}
 				}
 				return nHeight;
@@ -254,10 +267,9 @@ namespace VALVOBEX.QuickView
 					COLUMN colPrev, colCurrent;
 					colPrev = (COLUMN)m_arrOfColumns[iCol - 1];
 					colCurrent = (COLUMN)m_arrOfColumns[iCol];
+					// Each following column keeps its own width.
+					colCurrent.nWidth += colPrev.nWidth - colCurrent.nXPos;
 					colCurrent.nXPos = colPrev.nWidth;
-					// Every following column is resized to the same text that was measured for the
-					// changed column.
-					colCurrent.nWidth = colCurrent.nXPos + m_gGfx.MeasureString(text, colCurrent.fntText).Width;
 					m_arrOfColumns[iCol] = colCurrent;
 				}
 			}
