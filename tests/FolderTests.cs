@@ -113,6 +113,13 @@ namespace Tests
 				Assert.Equal(renamed, Status(app, 0));
 				Assert.Equal(1, app.List.Items.Count);
 				Assert.Equal(renamed, app.Tree.SelectedFolder());
+
+				// As the watcher reports a folder made inside a shown but closed folder that has subfolders
+				Node(app, app.Folder).Expanded = false;
+				string made = Path.Combine(app.Folder, "Made");
+				Directory.CreateDirectory(made);
+				Raise(app, "OnFolderCreated", null, new FileSystemEventArgs(WatcherChangeTypes.Created, app.Folder, "Made"));
+				Assert.NotNull(Node(app, made));
 			}
 		}
 
@@ -281,6 +288,19 @@ namespace Tests
 					Assert.Equal(i == 1, File.Exists(file));
 					Assert.True(File.Exists(Path.Combine(app.Folder, "Drop" + i + ".img")));
 				}
+
+				// A drag held a second over a folder with subfolders opens it, on the tree's thread
+				Directory.CreateDirectory(Path.Combine(app.Folder, "Sub"));
+				app.Click("Refresh");
+				node = Node(app, app.Folder);
+				node.Expanded = false;
+				int thread = 0;
+				app.Tree.BeforeExpand += delegate { thread = System.Threading.Thread.CurrentThread.ManagedThreadId; };
+				DataObject drag = new DataObject(DataFormats.FileDrop, new string[] { Path.Combine(app.Folder, "Drop0.img") });
+				Raise(app, "OnDragOver", new DragEventArgs(drag, (int)KeyState.LeftMouse, point.X, point.Y, DragDropEffects.Move, DragDropEffects.None));
+				App.Pump(1500);
+				Assert.True(node.Expanded);
+				Assert.Equal(System.Threading.Thread.CurrentThread.ManagedThreadId, thread);
 			}
 		}
 	}

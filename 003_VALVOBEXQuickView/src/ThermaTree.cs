@@ -55,6 +55,8 @@ using UltraTree_Drag_and_Drop_CS;
 
 				m_DelegateDoFileOperation = new DelegateDoFileOperation(this.DoFileOperation);
 				expandTimer = new System.Timers.Timer();
+				expandTimer.SynchronizingObject = this;
+				this.components.Add(expandTimer);
 				expandTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.expandTimer_Elapsed);
 				expandTimer.Interval = 1000;								
 			}
@@ -66,13 +68,13 @@ using UltraTree_Drag_and_Drop_CS;
 
 		private void expandTimer_Elapsed(object source, System.Timers.ElapsedEventArgs e)
 		{
+			// The timer raises Elapsed on the tree's thread (its SynchronizingObject); every
+			// BeginUpdate has its EndUpdate in finally, whether or not a node was pending.
+			this.BeginUpdate();
 			try
 			{
 				if (this.expandNode != null)
 				{
-					// The timer raises Elapsed on a pool thread, while the tree is changed here
-					// directly; EndUpdate in finally runs even when no node was pending.
-					this.BeginUpdate();
 					this.expandNode.Expanded = true;					
 					expandTimer.Enabled = false;
 					this.expandNode = null;
@@ -244,7 +246,7 @@ using UltraTree_Drag_and_Drop_CS;
 						// one.
 						destPath = Path.GetPathRoot(treeNode.Tag.ToString());
 						sourcePath = Path.GetPathRoot(files[0]);
-						if (destPath != sourcePath)
+						if (String.Compare(destPath, sourcePath, true) != 0)
 						{
 							bCrossVolume = true;
 						}
@@ -1229,6 +1231,8 @@ using UltraTree_Drag_and_Drop_CS;
 							{
 								object cameraName  = cameraKey.GetValue("Name", "IR Camera");
 								object cameraIP    = cameraKey.GetValue("CAMIP",  "");
+								cameraKey.Close();
+								mapKey.Close();
 
 								// An existing camera object is reused and only its IP is updated.
 								if (this.camera == null)
@@ -1238,8 +1242,9 @@ using UltraTree_Drag_and_Drop_CS;
 								this.camera.CameraIP = cameraIP as string;
 
 								string resName = camera.CreateResource();
-								// The handler is attached again on every successful call, so each
-								// repeat adds one more subscription.
+								// A reused camera keeps one subscription: the handler is detached
+								// before it is attached again.
+								this.camera.FolderModified -= new TeldaVoera.FolderModifiedEventHandler(this.camera_FolderModified);
 								this.camera.FolderModified += new TeldaVoera.FolderModifiedEventHandler(this.camera_FolderModified);
 
 								if (resName.Length > 0)
@@ -1254,8 +1259,10 @@ using UltraTree_Drag_and_Drop_CS;
 								return true;
 							}
 						}
+						cameraKey.Close();
 					}
 				}
+				mapKey.Close();
 			}
 			catch
 			{
@@ -1396,10 +1403,10 @@ using UltraTree_Drag_and_Drop_CS;
 				{
 					return;
 				}
-				// A collapsed node that already has children is left alone, since FindSubFolders
-				// fills it when its parent expands; an empty or expanded node gets the new folder
-				// now.
-				if (!topNode.Expanded && topNode.Nodes.Count > 0)
+				// A node that already has children below a collapsed parent is left alone, since
+				// FindSubFolders fills it when its parent expands; a shown or empty node gets the new
+				// folder now.
+				if (!topNode.Parent.Expanded && topNode.Nodes.Count > 0)
 				{
 					return;
 				}
@@ -1491,6 +1498,9 @@ using UltraTree_Drag_and_Drop_CS;
 			addFileSystemWatcher.Deleted += new FileSystemEventHandler(this.OnFolderDeleted);
 			addFileSystemWatcher.Renamed += new RenamedEventHandler(this.OnFolderRenamed);
 			addFileSystemWatcher.IncludeSubdirectories = true;
+			// The handlers change the tree, so the watcher raises them on the tree's thread.
+			addFileSystemWatcher.SynchronizingObject = this;
+			this.components.Add(addFileSystemWatcher);
 			addFileSystemWatcher.EnableRaisingEvents = true;
 			fileSystemWatchers.Add(addFileSystemWatcher);
 			

@@ -100,17 +100,12 @@ namespace Infragistics.Win.UltraWinTree
 			}
 		}
 
-		/// <summary>Expands or collapses the node, on the tree's thread (a timer may ask from another).</summary>
+		/// <summary>Expands or collapses the node.</summary>
 		public bool Expanded
 		{
 			get { return IsExpanded; }
 			set
 			{
-				if (TreeView != null && TreeView.IsHandleCreated && TreeView.InvokeRequired)
-				{
-					TreeView.Invoke(new MethodInvoker(delegate { Expanded = value; }));
-					return;
-				}
 				if (value)
 					Expand();
 				else
@@ -157,22 +152,6 @@ namespace Infragistics.Win.UltraWinTree
 		public UltraTreeNode GetNodeFromPoint(Point point)
 		{
 			return GetNodeAt(point) as UltraTreeNode;
-		}
-
-		public new void BeginUpdate()
-		{
-			if (IsHandleCreated && InvokeRequired)
-				Invoke(new MethodInvoker(base.BeginUpdate));
-			else
-				base.BeginUpdate();
-		}
-
-		public new void EndUpdate()
-		{
-			if (IsHandleCreated && InvokeRequired)
-				Invoke(new MethodInvoker(base.EndUpdate));
-			else
-				base.EndUpdate();
 		}
 
 		public void BeginInit() { }
