@@ -363,11 +363,10 @@ namespace VALVOBEX.QuickView
 			}
 			commByteCount++;
 
-			// Only the low byte of data is sent, after three zeros. 5 goes as 0,0,0,5; 300 goes as
-			// 0,0,0,44.
-			commBytes[commByteCount++] = (byte)0;
-			commBytes[commByteCount++] = (byte)0;
-			commBytes[commByteCount++] = (byte)0;
+			// The value goes high byte first: 5 goes as 0,0,0,5; 300 goes as 0,0,1,44.
+			commBytes[commByteCount++] = (byte)(data >> 24);
+			commBytes[commByteCount++] = (byte)(data >> 16);
+			commBytes[commByteCount++] = (byte)(data >> 8);
 			commBytes[commByteCount++] = (byte)data;
 
 			try
@@ -522,14 +521,14 @@ namespace VALVOBEX.QuickView
 		const byte RES_ENTRY = 5;
 		const byte RES_INDEX = 6;
 		/// <summary>
-		/// A single UDP listener thread is shared by all camera objects
+		/// Each camera object has its own UDP listener thread
 		/// </summary>
-		public static Thread listenThread;
+		public Thread listenThread;
 		private Socket listenSocket;
 
 		private string driveLetter;
 		private string cameraName;
-		private string cameraIP;
+		private string cameraIP = "";
 
 		/// <summary>
 		/// Listen for UDP packets until major problem
@@ -551,11 +550,11 @@ namespace VALVOBEX.QuickView
 					break;
 				}
 
-				IPAddress cameraAddr = IPAddress.Parse(cameraIP);
 				IPEndPoint endPt = new IPEndPoint(IPAddress.Any, 6666);
 
 				try
 				{
+					IPAddress cameraAddr = IPAddress.Parse(cameraIP);
 					byte[] replyBuffer = new byte[256];
 					EndPoint tmp = endPt;
 					// A fresh socket is bound on each pass and closed afterwards. Datagrams
@@ -567,8 +566,15 @@ namespace VALVOBEX.QuickView
 													ref tmp);
 
                     // Handlers run on this thread, and the next receive waits until they return.
-                    if (FolderModified != null)
-                        FolderModified(this, EventArgs.Empty);
+                    // A handler's exception does not end the listener.
+                    try
+                    {
+                        if (FolderModified != null)
+                            FolderModified(this, EventArgs.Empty);
+                    }
+                    catch
+                    {
+                    }
 
 					listenSocket.Close();
 				}
