@@ -92,15 +92,7 @@ namespace Tests
 				// After a Print the file name is the only question (a further "Save As" gets Cancel: no file)
 				App.OnDialog(f => App.Press(f, "OK"));
 				app.Click("Print");
-				System.Windows.Forms.Timer further = null;
-				App.OnDialog(f =>
-				{
-					App.Find(f, c => c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = pdf;
-					App.Press(f, "Save");
-					further = App.OnDialog(g => App.Press(g, "Cancel"));
-				});
-				app.Click("SaveAsPDF");
-				further.Dispose();
+				SaveAsPdf(app, pdf);
 			}
 			Assert.True(File.Exists(pdf));
 			// The pages as the preview shows them: each image's file name and date within its page's frame (A4, 72 pt margins)
@@ -115,6 +107,20 @@ namespace Tests
 					Assert.True(int.Parse(box.Groups[1].Value) >= 72 && int.Parse(box.Groups[2].Value) >= 72 &&
 						int.Parse(box.Groups[3].Value) < 523 && int.Parse(box.Groups[4].Value) < 770, box.Value);
 				}
+		}
+
+		/// <summary>Save As PDF into this file; a further "Save As" gets Cancel (no file).</summary>
+		static void SaveAsPdf(App app, string pdf)
+		{
+			System.Windows.Forms.Timer further = null;
+			App.OnDialog(f =>
+			{
+				App.Find(f, c => c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = pdf;
+				App.Press(f, "Save");
+				further = App.OnDialog(g => App.Press(g, "Cancel"));
+			});
+			app.Click("SaveAsPDF");
+			further.Dispose();
 		}
 
 		[Fact]
@@ -132,15 +138,7 @@ namespace Tests
 					" is much warmer than the motor body and the non drive end; check the grease and the coupling before the next start"), latin);
 				app.Click("Refresh");
 				app.Select("FuseBox.img", Path.GetFileName(motor));
-				System.Windows.Forms.Timer further = null;
-				App.OnDialog(f =>
-				{
-					App.Find(f, c => c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = pdf;
-					App.Press(f, "Save");
-					further = App.OnDialog(g => App.Press(g, "Cancel"));
-				});
-				app.Click("SaveAsPDF");
-				further.Dispose();
+				SaveAsPdf(app, pdf);
 			}
 			// FuseBox's two pages, its description in lines as wide as the first, then one for the copy: its
 			// date below both lines of its file name
