@@ -12,7 +12,7 @@ build() {
     mkdir -p bin
     # Windows API stand-in (stubs/win32), reached through the dllmaps of QuickView.exe.config
     gcc -shared -fPIC -O2 -o bin/libwin32.so stubs/win32/*.c -Wl,--no-as-needed /usr/lib/libgdiplus.so.0
-    # A copy of mono's config whose gdiplus maps reach the win32 stand-in (see DESIGN: HBITMAP table)
+    # A copy of mono's config whose gdiplus maps reach the win32 stand-in (its HBITMAP table, stubs/win32/gdi.c)
     sed -e 's#target="[^"]*libgdiplus[^"]*"#target="'"$ROOT"'/bin/libwin32.so"#g' /etc/mono/config > bin/mono-config
     dotnet build QuickView.slnx -nologo -v q -clp:ErrorsOnly
     # The tests run QuickView's classes from tests/bin: the same library file (one HBITMAP table)

@@ -9,7 +9,7 @@ using VALVOBEX.QuickView;
 
 namespace Tests
 {
-	/// <summary>The IR image operations of the single image view (jobs 16-22) on Motor.img.</summary>
+	/// <summary>The IR image operations of the single image view on Motor.img.</summary>
 	public class IRImageTests
 	{
 		static App Motor()

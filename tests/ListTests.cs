@@ -12,7 +12,7 @@ using VALVOBEX.QuickView;
 
 namespace Tests
 {
-	/// <summary>Jobs 11-15: the image list, its views and sorting, single image view, result panel, file tools.</summary>
+	/// <summary>The image list, its views and sorting, single image view, result panel, file tools.</summary>
 	public class ListTests
 	{
 		static ThermaListViewItem Item(App app, int i) { return (ThermaListViewItem)app.List.Items[i]; }

@@ -1,4 +1,5 @@
-// Stand-in for the ActiveX host of Windows Forms (System.Windows.Forms.AxHost), which Mono lacks: it
+// Stand-in for the ActiveX host of Windows Forms (System.Windows.Forms.AxHost), whose Mono version hosts
+// no control (COM/ActiveX is not implemented there); compiled into QuickView.exe in its place. It
 // creates the control object whose class carries the host's CLSID as its Guid (in the assemblies that the
 // program references), hosts it as a docked child, and connects event sinks through the object's
 // IConnectionPointContainer.

@@ -1,6 +1,6 @@
 /* Stand-in for the Windows API functions that QuickView imports (user32, comctl32, kernel32,
    version.dll, gdi32), reached through the dllmaps of QuickView.exe.config. It also keeps the
-   HBITMAP handle table for gdiplus (see DESIGN.md): HBITMAPs fit in an int. Windows are X11 windows
+   HBITMAP handle table for gdiplus (gdi.c): HBITMAPs fit in an int. Windows are X11 windows
    (Mono's handles), posted messages reach Mono's queue as its _SWF_PostMessageAtom client message. */
 #include <ctype.h>
 #include <dlfcn.h>
