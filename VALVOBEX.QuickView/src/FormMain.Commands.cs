@@ -498,7 +498,7 @@ namespace VALVOBEX.QuickView
 					"Palette", "PaletteFromImage", "RotateLeft", "RotateRight", "Zoom", "1x", "2x", "4x", "8x");
 				SetToolsEnabled(treeFolders.IsCameraSelected(), "Capture");
 				SetToolsEnabled(treeFolders.IsShortcutSelected(), "RemoveImageShortcut");
-				ultraToolbarsManager.Tools["Previous"].SharedProps.Enabled = single && listViewImages.CanMovePrevoius();
+				ultraToolbarsManager.Tools["Previous"].SharedProps.Enabled = single && listViewImages.CanMovePrevious();
 				ultraToolbarsManager.Tools["Next"].SharedProps.Enabled = single && listViewImages.CanMoveNext();
 
 				if (irShown)

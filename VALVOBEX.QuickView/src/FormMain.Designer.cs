@@ -132,7 +132,7 @@ namespace VALVOBEX.QuickView
             Infragistics.Win.UltraWinToolbars.ButtonTool buttonToolMoveToFolderEditContextMenuContent = new Infragistics.Win.UltraWinToolbars.ButtonTool("MoveToFolder");
             Infragistics.Win.UltraWinToolbars.ButtonTool buttonToolDeleteEditContextMenuContent = new Infragistics.Win.UltraWinToolbars.ButtonTool("Delete");
             Infragistics.Win.Appearance imageListToolMenuContentDeleteAppearance = new Infragistics.Win.Appearance();
-            Infragistics.Win.UltraWinToolbars.ButtonTool buttonTooRenameEditContextMenuContent = new Infragistics.Win.UltraWinToolbars.ButtonTool("Rename");
+            Infragistics.Win.UltraWinToolbars.ButtonTool buttonToolRenameEditContextMenuContent = new Infragistics.Win.UltraWinToolbars.ButtonTool("Rename");
             Infragistics.Win.UltraWinToolbars.ButtonTool buttonToolSelectAllEditContextMenuContent = new Infragistics.Win.UltraWinToolbars.ButtonTool("SelectAll");
             Infragistics.Win.UltraWinToolbars.ButtonTool buttonToolInvertSelectionEditContextMenuContent = new Infragistics.Win.UltraWinToolbars.ButtonTool("InvertSelection");
             Infragistics.Win.UltraWinToolbars.StateButtonTool stateButtonToolSmallThumbnailsViewContent = new Infragistics.Win.UltraWinToolbars.StateButtonTool("SmallThumbnails", "ThumbnailView");
@@ -512,8 +512,8 @@ namespace VALVOBEX.QuickView
             buttonToolDeleteEditContextMenuContent.SharedProps.Caption = "Delete";
             buttonToolDeleteEditContextMenuContent.SharedProps.Shortcut = 
             System.Windows.Forms.Shortcut.Del;
-            buttonTooRenameEditContextMenuContent.SharedProps.Caption = "Rename";
-            buttonTooRenameEditContextMenuContent.SharedProps.Shortcut = 
+            buttonToolRenameEditContextMenuContent.SharedProps.Caption = "Rename";
+            buttonToolRenameEditContextMenuContent.SharedProps.Shortcut = 
             System.Windows.Forms.Shortcut.F2;
             buttonToolSelectAllEditContextMenuContent.SharedProps.Caption = "Select All";
             buttonToolSelectAllEditContextMenuContent.SharedProps.Shortcut =
@@ -727,7 +727,7 @@ namespace VALVOBEX.QuickView
                 buttonToolCopyToFolderEditContextMenuContent,
                 buttonToolMoveToFolderEditContextMenuContent,
                 buttonToolDeleteEditContextMenuContent,
-                buttonTooRenameEditContextMenuContent,
+                buttonToolRenameEditContextMenuContent,
                 buttonToolSelectAllEditContextMenuContent,
                 buttonToolInvertSelectionEditContextMenuContent,
                 stateButtonToolSmallThumbnailsViewContent,

@@ -121,9 +121,9 @@ namespace VALVOBEX.QuickView
             // register sdk
             if (oldMtxSdk || emptySdkPath)
             {
-                string path2 = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles);
-                path2 += @"\Valvobex Systems\Bin\mtxsdk.dll";
-                if (File.Exists(path2))
+                string sharedPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles);
+                sharedPath += @"\Valvobex Systems\Bin\mtxsdk.dll";
+                if (File.Exists(sharedPath))
                 {
                     Process p = new Process();
                     p.StartInfo.UseShellExecute = false;
@@ -133,7 +133,7 @@ namespace VALVOBEX.QuickView
                     p.StartInfo.FileName = "regsvr32";
                     // The /s switch keeps regsvr32 silent. The process is started without waiting,
                     // so registration may still be running when this method returns.
-                    p.StartInfo.Arguments = "/s \"" + path2 + "\"";
+                    p.StartInfo.Arguments = "/s \"" + sharedPath + "\"";
                     p.Start();
                     reinstalled = true;
                 }
@@ -147,9 +147,9 @@ namespace VALVOBEX.QuickView
             // register quick report
             if (oldMtxQuickie || emptyQuickiePath)
             {
-                string path2 = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles);
-                path2 += @"\Valvobex Systems\Bin\mtxquickreport.dll";
-                if (File.Exists(path2))
+                string sharedPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles);
+                sharedPath += @"\Valvobex Systems\Bin\mtxquickreport.dll";
+                if (File.Exists(sharedPath))
                 {
                     Process p = new Process();
                     p.StartInfo.UseShellExecute = false;
@@ -157,7 +157,7 @@ namespace VALVOBEX.QuickView
                     p.StartInfo.RedirectStandardError = false;
                     p.StartInfo.CreateNoWindow = true;
                     p.StartInfo.FileName = "regsvr32";
-                    p.StartInfo.Arguments = "/s \"" + path2 + "\"";
+                    p.StartInfo.Arguments = "/s \"" + sharedPath + "\"";
                     p.Start();
                     reinstalled = true;
                 }
@@ -512,8 +512,7 @@ namespace VALVOBEX.QuickView
             System.Collections.ArrayList fileList = new System.Collections.ArrayList();
             
             // Make sure the DestFolder has a trailing slash
-            string destFolder2 = destFolder;
-            if (!destFolder2.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
+            if (!destFolder.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
                 destFolder = destFolder + System.IO.Path.DirectorySeparatorChar;
 
 
@@ -537,10 +536,8 @@ namespace VALVOBEX.QuickView
 
             // Do Copy or Move
             ShellFileOperation shellfileoperation = new ShellFileOperation();
-            string[] srcFiles  = null;
-            string[] destFiles = null;
-            srcFiles  = new String[fileList.Count];
-            destFiles = new String[fileList.Count];
+            string[] srcFiles  = new String[fileList.Count];
+            string[] destFiles = new String[fileList.Count];
             for (int i = 0; i < fileList.Count; i++)
             {
                 srcFiles[i] = (string)fileList[i];

@@ -137,7 +137,7 @@ namespace VALVOBEX.QuickView
 			if (listViewImages.ViewType == ThumbnailView.VIEW_SINGLEIMAGE)
 			{
 				((StateButtonTool)(ultraToolbarsManager.Tools["SingleImage"])).Checked = true;
-				((ButtonTool)(ultraToolbarsManager.Tools["Previous"])).SharedProps.Enabled = listViewImages.CanMovePrevoius();
+				((ButtonTool)(ultraToolbarsManager.Tools["Previous"])).SharedProps.Enabled = listViewImages.CanMovePrevious();
 				((ButtonTool)(ultraToolbarsManager.Tools["Next"])).SharedProps.Enabled = listViewImages.CanMoveNext();
 			}
 			else
@@ -270,8 +270,8 @@ namespace VALVOBEX.QuickView
 			else
 			{
 				// The sbImages text takes the count as {0}, for example 12.
-				string message3 = ThermaResources.GetResourceString("sbImages");
-				ultraStatusBar.Panels[1].Text = String.Format(message3, imageCount.ToString());
+				message = ThermaResources.GetResourceString("sbImages");
+				ultraStatusBar.Panels[1].Text = String.Format(message, imageCount.ToString());
 			}
 		}
 		#endregion

@@ -343,17 +343,17 @@ namespace VALVOBEX.QuickView
 				}
 
 				IMtxImage3 img = (IMtxImage3)axCNexIRViewer.IMtxIRSDK;
-				int Left1;
-				int Right1;
+				int viewPortStart;
+				int viewPortEnd;
 				// Width and height are viewport extents, e.g. x0 = 0 and x = 320 give a width of
 				// 320.
-				img.GetImageInfoAsLong( (short)StatusInfo.stiViewPort_x0, out Left1 );
-				img.GetImageInfoAsLong( (short)StatusInfo.stiViewPort_x,  out Right1 ); 
-				this.width = Right1 - Left1;
+				img.GetImageInfoAsLong( (short)StatusInfo.stiViewPort_x0, out viewPortStart );
+				img.GetImageInfoAsLong( (short)StatusInfo.stiViewPort_x,  out viewPortEnd ); 
+				this.width = viewPortEnd - viewPortStart;
 
-				img.GetImageInfoAsLong( (short)StatusInfo.stiViewPort_y0, out Left1 );
-				img.GetImageInfoAsLong( (short)StatusInfo.stiViewPort_y,  out Right1 ); 
-				this.height = Right1 - Left1;
+				img.GetImageInfoAsLong( (short)StatusInfo.stiViewPort_y0, out viewPortStart );
+				img.GetImageInfoAsLong( (short)StatusInfo.stiViewPort_y,  out viewPortEnd ); 
+				this.height = viewPortEnd - viewPortStart;
 				
 				// Re-applying the current zoom factor also sets the label visibility, since Zoom
 				// hides labels whenever the factor is not 1.
@@ -953,8 +953,7 @@ namespace VALVOBEX.QuickView
 			try
 			{
 				IMtxImage4 img = (IMtxImage4)axCNexIRViewer.IMtxIRSDK;
-				// DisableItems = 1 matches ZoomDisabled.
-				img.DisableItems = 1;
+				img.DisableItems = ZoomDisabled;
 			}
 			catch
 			{

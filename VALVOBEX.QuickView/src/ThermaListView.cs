@@ -258,7 +258,7 @@ namespace VALVOBEX.QuickView
 				SelectOnly(index + 1);
 		}
 
-		public bool CanMovePrevoius()
+		public bool CanMovePrevious()
 		{
 			return CurrentIndex() > 0;
 		}
@@ -905,7 +905,7 @@ namespace VALVOBEX.QuickView
 			item.thumbnailImage = bmp;
 			item.thumbType = (bmp != null) ? ThumbnailType.NORMAL : ThumbnailType.INVALID;
 			item.ImageWidth = width;
-			item.ImageHeigth = height;
+			item.ImageHeight = height;
 			item.ImageDescription = description;
 			item.CameraModel = cameraModel;
 			item.CreationDate = creationDate;

@@ -74,9 +74,8 @@ namespace VALVOBEX.QuickView
                     invalidImage = new Bitmap(listview.ImageListThumbs.Images[0]);
                 }
             }
-            catch (Exception e)
+            catch
             {
-                e.Message.ToString();
             }
         }
 
@@ -176,7 +175,7 @@ namespace VALVOBEX.QuickView
         /// <summary>
         /// Gets and sets the height of the original image as an integer
         /// </summary>
-        public int ImageHeigth
+        public int ImageHeight
         {
             get
             {
@@ -306,12 +305,12 @@ namespace VALVOBEX.QuickView
                         // Capping at originalWidth or originalHeight keeps small images from being
                         // scaled up beyond their original size.
                         drawingBounds.Width = Math.Min(imageBounds.Width, originalWidth);
-                        drawingBounds.Height = (int)Math.Round((double)(drawingBounds.Width / ratio));
+                        drawingBounds.Height = (int)Math.Round(drawingBounds.Width / ratio);
                     }
                     else
                     {
                         drawingBounds.Height = Math.Min(imageBounds.Height, originalHeight);
-                        drawingBounds.Width = (int)Math.Round((double)(drawingBounds.Height * ratio));
+                        drawingBounds.Width = (int)Math.Round(drawingBounds.Height * ratio);
                     }
 
                     // Centres the scaled image in the image area; the integer halving can leave it
@@ -433,9 +432,7 @@ namespace VALVOBEX.QuickView
             Graphics g = e.Graphics;
             const float MARGIN = 25F;
             float leftMargin = 0F;
-            float rightMargin = e.MarginBounds.Right;
             float topMargin = 0F;
-            float bottomMargin = 0F;
             float printableWidth = 0F;
             float printableHeight = 0F;
             // Caps the printed image height, in page units, so room is left below it for the
@@ -449,7 +446,6 @@ namespace VALVOBEX.QuickView
             {
                 leftMargin = e.MarginBounds.Left;
                 topMargin = e.MarginBounds.Top;
-                bottomMargin = e.MarginBounds.Bottom;
                 printableWidth = e.MarginBounds.Width;
                 printableHeight = e.MarginBounds.Height;
             }
@@ -457,7 +453,6 @@ namespace VALVOBEX.QuickView
             {
                 leftMargin = e.MarginBounds.Left - (e.PageBounds.Width - g.VisibleClipBounds.Width) / 2F;
                 topMargin = e.MarginBounds.Top - (e.PageBounds.Height - g.VisibleClipBounds.Height) / 2F;
-                bottomMargin = e.MarginBounds.Bottom;
                 printableWidth = e.MarginBounds.Width;
                 printableHeight = e.MarginBounds.Height;
             }
@@ -465,7 +460,6 @@ namespace VALVOBEX.QuickView
             {
                 leftMargin = e.MarginBounds.Left - (e.PageBounds.Width - g.VisibleClipBounds.Width) / 2F;
                 topMargin = e.MarginBounds.Top - (e.PageBounds.Height - g.VisibleClipBounds.Height) / 2F;
-                bottomMargin = e.MarginBounds.Bottom;
                 printableWidth = e.MarginBounds.Width;
                 printableHeight = e.MarginBounds.Height;
             }
@@ -487,7 +481,7 @@ namespace VALVOBEX.QuickView
                 // width/46, so 600 gives 13 point (integer division on the first try).
                 if (printableWidth >= 650F)
                 {
-                    printFont = new Font("Arial",(float)14);
+                    printFont = new Font("Arial", 14);
                     printBold = new Font("Arial", 14, FontStyle.Bold);
                 }
                 else
@@ -511,7 +505,6 @@ namespace VALVOBEX.QuickView
             }
 
             float fontHeight = printFont.GetHeight(g);
-            float spaceWidth = g.MeasureString(" ", printFont).Width;
             float imageBoundsWidth = 0F;
             float imageLeftmargin = leftMargin + MARGIN;
             float imageTopMargin = topMargin + MARGIN;
@@ -535,16 +528,14 @@ namespace VALVOBEX.QuickView
 
 
             Bitmap image = null;
-            bool isPaletteEnabled;
             try
             {
                 if (isIrImage)
                 {
-                    isPaletteEnabled = false;
-                    isPaletteEnabled = ValidatePalette();
+                    bool paletteChanged = ValidatePalette();
                     ((ThermaListView)this.ListView).ThumbnailIRImage.OpenImage(fileName);
                     image = ((ThermaListView)this.ListView).ThumbnailIRImage.GetBitmap(7, 3);
-                    if (isPaletteEnabled)
+                    if (paletteChanged)
                     {
                         ((ThermaListView)this.ListView).ThumbnailIRImage.ChangePalette();
                     }
@@ -560,7 +551,6 @@ namespace VALVOBEX.QuickView
                 // disposed at the end because it is static.
                 image = invalidImage;
             }
-            int boundsHeight = boundsImage.Height;
             int boundsWidth = boundsImage.Width;
             // True when the image is wider than the square box; height then follows width and is
             // capped at MAXHEIGHT, with width shrunk to match and the image centred horizontally.
@@ -569,9 +559,9 @@ namespace VALVOBEX.QuickView
                 // Integer arithmetic, e.g. a 500-unit box and a 320x240 image give height
                 // 500*240/320 = 375.
                 boundsImage.Height = boundsImage.Width * image.Height / image.Width;
-                if (boundsImage.Height > (int)MAXHEIGHT)
+                if (boundsImage.Height > MAXHEIGHT)
                 {
-                    boundsImage.Height = (int)MAXHEIGHT;
+                    boundsImage.Height = MAXHEIGHT;
                     boundsImage.Width = boundsImage.Height * image.Width / image.Height;
                     boundsImage.X += (boundsWidth - boundsImage.Width) / 2;
                 }
@@ -580,7 +570,7 @@ namespace VALVOBEX.QuickView
             {
                 // Tall or square images are limited to MAXHEIGHT first, and width is then taken
                 // from that height, keeping the aspect ratio.
-                if (boundsImage.Height > (int)MAXHEIGHT)
+                if (boundsImage.Height > MAXHEIGHT)
                 {
                     boundsImage.Height = MAXHEIGHT;
                 }
@@ -657,15 +647,13 @@ namespace VALVOBEX.QuickView
         /// <param name="strDescription">String description</param>
         protected float PrintImageDescription(Graphics g, float xPos, float yPos, Font printFont, string strDescription)
         {
-            float printedLocation = 0.0F;
             // A single-cell table whose width is set from the description text itself.
             ThermaTable table = new ThermaTable(g, 1, 1, xPos, yPos);
             table.SetColumnFont(0, printFont);
             table.SetColumnWidth(0, strDescription);
 
             table.PrintTextInCell(strDescription, 0, 0);
-            printedLocation = table.Height + table.Top;
-            return printedLocation;
+            return table.Height + table.Top;
         }
 
         /// <summary>
@@ -791,10 +779,10 @@ namespace VALVOBEX.QuickView
 
                                 // Build string with Min, max temp strings
                                 table.PrintTextInCell(symbol.Label, rowCount, 0);
-                                string strDiffMin = strMin + " " + symbol.MinTempAsString;
-                                table.PrintTextInCell(strDiffMin, rowCount, 1);
-                                strDiffMin = strMax + " " + symbol.MaxTempAsString;
-                                table.PrintTextInCell(strDiffMin, rowCount, 2);
+                                string strDiffTemp = strMin + " " + symbol.MinTempAsString;
+                                table.PrintTextInCell(strDiffTemp, rowCount, 1);
+                                strDiffTemp = strMax + " " + symbol.MaxTempAsString;
+                                table.PrintTextInCell(strDiffTemp, rowCount, 2);
                                 rowCount++;
                                 break;
 
@@ -836,8 +824,7 @@ namespace VALVOBEX.QuickView
                     }
                     if (absValue != null)
                     {
-                        string value = absValue.TempAsString;
-                        absTable.SetColumnWidth(1, value);
+                        absTable.SetColumnWidth(1, absValue.TempAsString);
                     }
 
                     foreach (AnalyzeSymbol symbol in ((ThermaListView)this.ListView).ThumbnailIRImage.Analysis)
@@ -932,7 +919,6 @@ namespace VALVOBEX.QuickView
         {
             string strFileName = ThermaResources.GetResourceString("fileName");
             string strDate = ThermaResources.GetResourceString("date");
-            float printHeight = 0.0F;
             ThermaTable table = new ThermaTable(g, 2, 2, xPos, yPos);
             table.SetColumnFont(0, headerFont);
             table.SetColumnFont(1, printFont);
@@ -951,8 +937,7 @@ namespace VALVOBEX.QuickView
             {
                 table.PrintTextInCell(creationDate.ToString(), 1, 1);
             }
-            printHeight = table.Height + table.Top;
-            return printHeight;
+            return table.Height + table.Top;
         }
 
         /// <summary>
@@ -978,24 +963,24 @@ namespace VALVOBEX.QuickView
             float yPos = top + fontHeight;
 
             float spaceWidth = 0F;
-            float arialWidth = 0F;
+            float nameWidth = 0F;
             // A non-empty name is drawn first and the text is indented past it by its width plus
             // one space.
             if (name != String.Empty)
             {
-                arialWidth = g.MeasureString(name, printFont).Width;
+                nameWidth = g.MeasureString(name, printFont).Width;
                 spaceWidth = g.MeasureString(" ", printFont).Width;
             }
 
             // Returns without drawing anything when even the name does not fit the area.
-            if (!printArea.Contains(xPos + arialWidth, yPos))
+            if (!printArea.Contains(xPos + nameWidth, yPos))
             {
                 return;
             }
 
             //print name at start of area.
             g.DrawString(name, printFont, Brushes.Black, new PointF(xPos, yPos));
-            left = left + arialWidth + spaceWidth;	//move away from name.
+            left = left + nameWidth + spaceWidth;	//move away from name.
             xPos = left;
 
             // Split the incoming string on whitespace.
