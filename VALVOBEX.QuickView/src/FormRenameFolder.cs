@@ -151,21 +151,21 @@ namespace VALVOBEX.QuickView
 				di.MoveTo(parentFolder + textBoxFolder.Text);
 				DialogResult = DialogResult.OK;
 			}
-			catch (ArgumentException err1)
+			catch (ArgumentException err)
 			{
-				MessageBox.Show(err1.Message, ThermaResources.GetAppName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(err.Message, ThermaResources.GetAppName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
-			catch (PathTooLongException err2)
+			catch (PathTooLongException err)
 			{
-				MessageBox.Show(err2.Message, ThermaResources.GetAppName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(err.Message, ThermaResources.GetAppName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
-			catch (DirectoryNotFoundException err3)
+			catch (DirectoryNotFoundException err)
 			{
-				MessageBox.Show(err3.Message, ThermaResources.GetAppName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(err.Message, ThermaResources.GetAppName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
-			catch (IOException err4)
+			catch (IOException err)
 			{
-				MessageBox.Show(err4.Message, ThermaResources.GetAppName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(err.Message, ThermaResources.GetAppName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 			catch
 			{

@@ -208,7 +208,7 @@ namespace VALVOBEX.QuickView {
 			this.textFileName.Size = new System.Drawing.Size(200, 20);
 			this.textFileName.TabIndex = 0;
 			this.textFileName.Text = "";
-			this.textFileName.TextChanged += new System.EventHandler(this.textFileName_ValueChanged);
+			this.textFileName.TextChanged += new System.EventHandler(this.textFileName_TextChanged);
 			// 
 			// groupBoxNumbering
 			// 
@@ -388,8 +388,8 @@ namespace VALVOBEX.QuickView {
 
 		#region EVENT_FUNCTIONS
 		private void FormRename_Load(Object sender, EventArgs e) {
-			foreach (String newFileName in OldFileNames) {
-				listViewPreview.Items.Add(Path.GetFileNameWithoutExtension(newFileName));
+			foreach (String oldFileName in OldFileNames) {
+				listViewPreview.Items.Add(Path.GetFileNameWithoutExtension(oldFileName));
 			}
 			// Seeds the base name from the first file; Load needs at least one AddFile call
 			// beforehand, or indexing the empty list throws.
@@ -485,7 +485,7 @@ namespace VALVOBEX.QuickView {
 			CreateNewFilenames();
 		}
 
-		private void textFileName_ValueChanged(object sender, System.EventArgs e) {
+		private void textFileName_TextChanged(object sender, System.EventArgs e) {
 			CreateNewFilenames();
 		}
 

@@ -141,14 +141,14 @@ namespace VALVOBEX.QuickView
 		private void FindResourceFiles()
 		{
 			// Look in the startup folder for resource files.
-			string startupFolder = Application.StartupPath + "\\Resources";
+			string resourceFolder = Application.StartupPath + "\\Resources";
 
-			if (Directory.Exists(startupFolder))
+			if (Directory.Exists(resourceFolder))
 			{
-				if (!startupFolder.EndsWith("" + Path.DirectorySeparatorChar)) 
-					startupFolder += Path.DirectorySeparatorChar;
+				if (!resourceFolder.EndsWith("" + Path.DirectorySeparatorChar)) 
+					resourceFolder += Path.DirectorySeparatorChar;
 
-				DirectoryInfo directory = new DirectoryInfo(startupFolder);
+				DirectoryInfo directory = new DirectoryInfo(resourceFolder);
 
 				FileInfo[] files = directory.GetFiles("*.resources");
 

@@ -271,8 +271,7 @@ namespace VALVOBEX.QuickView
 			else
 			{
 				string s = ThermaResources.GetResourceString("sbSelImages");
-				string msg = string.Format(s, imageCount.ToString());
-				labelImageCount.Text = msg;
+				labelImageCount.Text = string.Format(s, imageCount.ToString());
 			}
 
 			EnableDisableOK();
