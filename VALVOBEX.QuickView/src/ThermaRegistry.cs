@@ -288,8 +288,8 @@ namespace VALVOBEX.QuickView
         /// <returns> Returns the culture </returns>
         public static string GetCulture()
         {
-            string countryCode = "en-US";
-            string culture = countryCode;
+            string defaultCulture = "en-US";
+            string culture = defaultCulture;
             try
             {
                 RegistryKey key = Registry.CurrentUser.OpenSubKey(REGKEY_SETTINGS);
@@ -297,7 +297,7 @@ namespace VALVOBEX.QuickView
                 {
                     // No check is made that the string is a valid culture name; callers get
                     // whatever text is stored, or "en-US".
-                    culture = (string)key.GetValue(REGKEY_CULTURE, countryCode);
+                    culture = (string)key.GetValue(REGKEY_CULTURE, defaultCulture);
                     key.Close();
                 }
             }
@@ -503,21 +503,21 @@ namespace VALVOBEX.QuickView
         /// <summary> Get the path of the samples folder </summary>
         public static string GetSamplesPath()
         {
-            string palettePath = string.Empty;
+            string samplesPath = string.Empty;
             try
             {
                 // Also read from HKLM, under the product key rather than Settings.
                 RegistryKey key = Registry.LocalMachine.OpenSubKey(REGKEY_TELDAVO_QUICKVIEW);
                 if (key!=null) 
                 {
-                    palettePath = (string)key.GetValue(REGKEY_SAMPLES, string.Empty);
+                    samplesPath = (string)key.GetValue(REGKEY_SAMPLES, string.Empty);
                     key.Close();
                 }
             }
             catch
             {
             }
-            return (palettePath);
+            return (samplesPath);
         }
 
         /// <summary> Query if sample files are copied (the user has answered yes and sample files where copied) </summary>
@@ -602,8 +602,7 @@ namespace VALVOBEX.QuickView
             if (index < 0 || index >= shortcuts.Count)
                 throw new ArgumentOutOfRangeException("index", index, "Must be value between 0 and " + shortcuts.Count.ToString());
 
-            ThermaRegistry.ShortCut sc = (ThermaRegistry.ShortCut)shortcuts[index];
-            return (sc);
+            return (ThermaRegistry.ShortCut)shortcuts[index];
         }
 
         /// <summary>Stores a shortcut in the registry</summary>
@@ -900,12 +899,12 @@ namespace VALVOBEX.QuickView
         {
             const int defaultPosX1 = 10;
             const int defaultPosY1 = 10;
-            const int defaultPosX2 = 800;
-            const int defaultPosY2 = 600;
+            const int defaultWidth = 800;
+            const int defaultHeight = 600;
             int posX1   = defaultPosX1;           
             int posY1   = defaultPosY1;           
-            int posX2   = defaultPosX2;           
-            int posY2   = defaultPosY2;
+            int width   = defaultWidth;           
+            int height  = defaultHeight;
             try
             {
                 RegistryKey key = Registry.CurrentUser.OpenSubKey(REGKEY_SETTINGS);
@@ -913,8 +912,8 @@ namespace VALVOBEX.QuickView
                 {
                     posX1   = (int)key.GetValue(REGKEY_WINDOWPOSX1, defaultPosX1);
                     posY1   = (int)key.GetValue(REGKEY_WINDOWPOSY1, defaultPosY1);
-                    posX2   = (int)key.GetValue(REGKEY_WINDOWPOSX2, defaultPosX2);
-                    posY2   = (int)key.GetValue(REGKEY_WINDOWPOSY2, defaultPosY2);
+                    width   = (int)key.GetValue(REGKEY_WINDOWPOSX2, defaultWidth);
+                    height  = (int)key.GetValue(REGKEY_WINDOWPOSY2, defaultHeight);
                     key.Close();
                 }
             }
@@ -924,13 +923,12 @@ namespace VALVOBEX.QuickView
             // Left, top, width and height are clamped to zero or more.
             posX1 = Math.Max(0, posX1);
             posY1 = Math.Max(0, posY1);
-            posX2 = Math.Max(0, posX2);
-            posY2 = Math.Max(0, posY2);
+            width = Math.Max(0, width);
+            height = Math.Max(0, height);
             // The third and fourth values are used as width and height, matching what
             // SetWindowRect stores under x2 and y2. With no stored values this gives a window at
             // (10,10) that is 800 by 600.
-            Rectangle rect = new Rectangle(posX1, posY1, posX2, posY2);
-            return (rect);
+            return new Rectangle(posX1, posY1, width, height);
         }
 
         public static void SetWindowRect(Rectangle windowRect)
@@ -1035,7 +1033,7 @@ namespace VALVOBEX.QuickView
         /// <summary> Get view type </summary>
         public static int GetViewType()
         {
-            int defaultView = 2; 
+            int defaultView = (int)ThumbnailView.VIEW_MEDIUM;
             int viewType = defaultView;
 
             try
@@ -1054,7 +1052,7 @@ namespace VALVOBEX.QuickView
             }
 
             // Only 1 to 4 are accepted; anything outside that range becomes 2.
-            if (viewType < 1 || viewType > 4)
+            if (viewType < (int)ThumbnailView.VIEW_SMALL || viewType > (int)ThumbnailView.VIEW_SINGLEIMAGE)
                 viewType = defaultView;
 
             return (viewType);

@@ -658,8 +658,7 @@ using UltraTree_Drag_and_Drop_CS;
 			}
 			UltraTreeNode node = this.SelectedNodes[0];
 			ShellFileOperation shellOp = new ShellFileOperation();
-			string[] files = null;
-			files = new string[1];
+			string[] files = new string[1];
 			files[0] = node.Tag.ToString();
 			// Append trailing '\' on older Windows versions
 			if(System.Environment.OSVersion.Version.Major < 5)
@@ -714,9 +713,8 @@ using UltraTree_Drag_and_Drop_CS;
 					}
 					this.strCurrPath = selectedPath;
 					string folder = selectedPath;
-					int pos = -1;
 					//remove the drive letter off the front
-					pos = folder.LastIndexOf(Path.DirectorySeparatorChar);
+					int pos = folder.LastIndexOf(Path.DirectorySeparatorChar);
 					if(pos != -1)
 					{
 						if(pos == (folder.Length - 1))
@@ -728,9 +726,8 @@ using UltraTree_Drag_and_Drop_CS;
 							folder = folder.Remove(0,pos + 1);
 						}
 					}
-					string addFolder = selectedPath;
 					// make sure the path has a '\' at end
-					if(!addFolder.EndsWith(Path.DirectorySeparatorChar.ToString()))
+					if(!selectedPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
 					{
 						selectedPath = selectedPath +  Path.DirectorySeparatorChar;
 					}
@@ -1074,37 +1071,37 @@ using UltraTree_Drag_and_Drop_CS;
 				// If selected node does not exist - skip it
 				if (Directory.Exists(nodeCurrent.Tag as string))
 				{
-					string[] strFiles = Directory.GetDirectories(nodeCurrent.Tag as string);
+					string[] strFolders = Directory.GetDirectories(nodeCurrent.Tag as string);
 
-					// Walk all files in this path
-					foreach( string oneFile in strFiles)
+					// Walk all folders in this path
+					foreach( string oneFolder in strFolders)
 					{
-						bool bHasImage = true;
+						bool bAddFolder = true;
 						// Skip if we already have this
 						foreach(UltraTreeNode childNode in nodeCurrent.Nodes)
 						{
 							// A child whose display name already matches this folder's name is
 							// kept and not duplicated, so calling this again on an expanded node
 							// only adds new folders.
-							if(childNode.Text == Path.GetFileName(oneFile))
+							if(childNode.Text == Path.GetFileName(oneFolder))
 							{
-								bHasImage = false;
+								bAddFolder = false;
 								break;
 							}
 						}
 
 						// Do some filtering
-						if(bHasImage == true)
+						if(bAddFolder == true)
 						{
 							// Don't add if it has system or hidden bit
 							try
 							{
 								// Directories marked System or Hidden are left out of the tree; if
 								// reading the attributes throws, the folder is still added.
-								if( ((File.GetAttributes(oneFile) & FileAttributes.System) == FileAttributes.System) ||
-									((File.GetAttributes(oneFile) & FileAttributes.Hidden) == FileAttributes.Hidden))
+								if( ((File.GetAttributes(oneFolder) & FileAttributes.System) == FileAttributes.System) ||
+									((File.GetAttributes(oneFolder) & FileAttributes.Hidden) == FileAttributes.Hidden))
 								{
-									bHasImage = false;
+									bAddFolder = false;
 								}
 							}
 							catch
@@ -1113,12 +1110,12 @@ using UltraTree_Drag_and_Drop_CS;
 							}						
 						}
 
-						if(bHasImage == true)
+						if(bAddFolder == true)
 						{
 							// Add it
 							Guid guid = Guid.NewGuid();
-							nextNode = new UltraTreeNode(guid.ToString(), Path.GetFileName(oneFile));
-							nextNode.Tag = oneFile;
+							nextNode = new UltraTreeNode(guid.ToString(), Path.GetFileName(oneFolder));
+							nextNode.Tag = oneFolder;
 							nextNode.Override.NodeAppearance.Image = (int)ThermaTreeImages.ClosedFolder;
 							nextNode.Override.SelectedNodeAppearance.Image = (int)ThermaTreeImages.OpenFolder;
 							nodeCurrent.Nodes.Add(nextNode);
@@ -1128,7 +1125,7 @@ using UltraTree_Drag_and_Drop_CS;
 						if(bRecursiveFind == true)
 						{
 							// Only reached when recursing, and nextNode holds the last node added,
-							// not necessarily one for oneFile, so a skipped folder recurses into
+							// not necessarily one for oneFolder, so a skipped folder recurses into
 							// the previous sibling or into null, which the null check turns into
 							// an exception that the outer catch swallows.
 							this.FindSubFolders(nextNode, true);
