@@ -181,17 +181,17 @@ namespace VALVOBEX.QuickView
 			// matches tempUnit. Codes other than 0, 1 and 2 fall back to Celsius.
 			switch( tempUnit )
 			{
-				case 0:
+				case ThermaRegistry.TUNIT_CELSIUS:
 				{
 					strTempUnit = ThermaResources.GetResourceString("tunitCelcius");
 					break;
 				}
-				case 1:
+				case ThermaRegistry.TUNIT_FAHRENHEIT:
 				{
 					strTempUnit = ThermaResources.GetResourceString("tunitFahrenheit");
 					break;
 				}
-				case 2:
+				case ThermaRegistry.TUNIT_KELVIN:
 				{
 					strTempUnit = ThermaResources.GetResourceString("tunitKelvin");
 					break;

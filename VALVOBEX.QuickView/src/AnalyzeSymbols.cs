@@ -86,9 +86,9 @@ namespace VALVOBEX.QuickView
 
 			foreach ( AnalyzeSymbol analyzeSymbol in analyzeSymbols )
 			{
-				if ( analyzeSymbol.Type == 4 ||
-					 analyzeSymbol.Type == 8 ||
-					 analyzeSymbol.Type == 16 )
+				if ( analyzeSymbol.Type == (int)IRImage.VALVOBEX_Analysis.AreaLabel ||
+					 analyzeSymbol.Type == (int)IRImage.VALVOBEX_Analysis.ImageLabel ||
+					 analyzeSymbol.Type == (int)IRImage.VALVOBEX_Analysis.DiffAreaLabel )
 				{
 					count++;
 				}
@@ -107,8 +107,8 @@ namespace VALVOBEX.QuickView
 
 			foreach ( AnalyzeSymbol analyzeSymbol in analyzeSymbols )
 			{
-				if ( analyzeSymbol.Type == 64 ||
-					 analyzeSymbol.Type == 128 )
+				if ( analyzeSymbol.Type == (int)IRImage.VALVOBEX_Analysis.LineLabel ||
+					 analyzeSymbol.Type == (int)IRImage.VALVOBEX_Analysis.DiffLineLabel )
 				{
 					count++;
 				}
@@ -127,7 +127,7 @@ namespace VALVOBEX.QuickView
 
 			foreach ( AnalyzeSymbol analyzeSymbol in analyzeSymbols )
 			{
-				if ( analyzeSymbol.Type == 1 )
+				if ( analyzeSymbol.Type == (int)IRImage.VALVOBEX_Analysis.SpotLabel )
 				{
 					count++;
 				}
@@ -146,7 +146,7 @@ namespace VALVOBEX.QuickView
 
 			foreach ( AnalyzeSymbol analyzeSymbol in analyzeSymbols )
 			{
-				if ( analyzeSymbol.Type == 0xBABE )
+				if ( analyzeSymbol.Type == (int)IRImage.VALVOBEX_Analysis.IsoThermLabel )
 				{
 					count++;
 				}
@@ -165,7 +165,7 @@ namespace VALVOBEX.QuickView
 
 			foreach ( AnalyzeSymbol analyzeSymbol in analyzeSymbols )
 			{
-				if ( analyzeSymbol.Type == 1024 )
+				if ( analyzeSymbol.Type == (int)IRImage.VALVOBEX_Analysis.DeltaTempLabel )
 				{
 					count++;
 				}

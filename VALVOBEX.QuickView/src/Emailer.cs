@@ -40,7 +40,7 @@ namespace VALVOBEX.QuickView
 					// return false, and objOutlook may stay set.
 					objOutlook = new Outlook.ApplicationClass();
 					//and show it
-					Outlook.MAPIFolder rootFolder = (Outlook.MAPIFolder)
+					Outlook.MAPIFolder rootFolder =
 						objOutlook.GetNamespace("MAPI").GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox);
 					rootFolder.GetExplorer(null).Display();
 				}
@@ -79,8 +79,7 @@ namespace VALVOBEX.QuickView
 				// exception is caught so the method returns false. Display(false) opens the window
 				// non-modally, so the call returns at once.
 				objMail = (Outlook.MailItem) objOutlook.CreateItem(Outlook.OlItemType.olMailItem); 
-				object obj = false;
-				objMail.Display(obj); 
+				objMail.Display(false); 
 			}
 			catch(Exception)
 			{

@@ -45,7 +45,7 @@ namespace VALVOBEX.QuickView
 		public const int BYTEJUMP_SRATIONAL		= 8;
 
 		/// <summary>
-		/// Value types as specified by the EXIFF spec.
+		/// Value types as specified by the EXIF spec.
 		/// </summary>
 		public const int PropertyTagTypeByte			= 1;
 		public const int PropertyTagTypeASCII			= 2;
@@ -142,7 +142,7 @@ namespace VALVOBEX.QuickView
 			// Length without a null check.
 			if ( dictionary.Contains( exifTag ) == true )
 			{
-				return ((String)dictionary[exifTag]);
+				return dictionary[exifTag];
 			}
 			else
 			{
@@ -276,8 +276,8 @@ namespace VALVOBEX.QuickView
 			{
 				System.Text.Encoding enc = System.Text.Encoding.GetEncoding( 1252 ); // 1252 = Western Alphabet.
 				// Len - 1 drops the final byte, the string terminator, so it does not appear in
-				// the text; a Len of zero makes the count negative and throws, which ends
-				// extraction for the whole image.
+				// the text; a Len of zero makes the count negative and throws, which skips
+				// this tag.
 				retVal = enc.GetString( propItem.Value, 0, propItem.Len-1 );
 			}
 			else
@@ -400,7 +400,7 @@ namespace VALVOBEX.QuickView
 				// Skip the first 8 bytes. These are the data typing.
 				String user_comment = enc.GetString( propItem.Value, 0, propItem.Len );
 				// The first eight bytes are removed after decoding; a value shorter than eight
-				// bytes makes Remove throw, which ends extraction for the whole image.
+				// bytes makes Remove throw, which skips this tag.
 				retVal = user_comment.Remove( 0,8 );
 
 			}

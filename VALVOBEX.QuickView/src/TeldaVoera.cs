@@ -105,9 +105,7 @@ namespace VALVOBEX.QuickView
 			commBytes[0] = RESLIB_COMM_WRITE_DATA;
 			commBytes[1] = RES_BOOL;
 
-			Byte [] tmpBytes = new Byte[byteCount];
-
-			tmpBytes = ae.GetBytes ( ".image.file.autostore" );
+			Byte [] tmpBytes = ae.GetBytes ( ".image.file.autostore" );
 			int commByteCount = 2;
 			foreach ( Byte thisByte in tmpBytes )
 			{
@@ -174,9 +172,7 @@ namespace VALVOBEX.QuickView
 
 			commBytes[0] = RESLIB_COMM_CREATE_INSTANCE;
 
-			Byte [] tmpBytes = new Byte[byteCount];
-
-			tmpBytes = ae.GetBytes ( "appl.fileWatch" );
+			Byte [] tmpBytes = ae.GetBytes ( "appl.fileWatch" );
 			int commByteCount = 1;
 			foreach ( Byte thisByte in tmpBytes )
 			{
@@ -262,8 +258,7 @@ namespace VALVOBEX.QuickView
 			commBytes[1] = RES_TEXT;
 
 
-			Byte [] tmpBytes = new Byte[byteCount];
-			tmpBytes = ae.GetBytes ( resString );
+			Byte [] tmpBytes = ae.GetBytes ( resString );
 			int commByteCount = 2;
 			foreach ( Byte thisByte in tmpBytes )
 			{
@@ -273,8 +268,7 @@ namespace VALVOBEX.QuickView
 			// terminator.
 			commByteCount++;
 
-			Byte [] dataBytes = new Byte[dataByteCount];
-			dataBytes = ae.GetBytes ( data );
+			Byte [] dataBytes = ae.GetBytes ( data );
 			foreach ( byte thisDataByte in dataBytes )
 			{
 				commBytes[commByteCount++] = thisDataByte;
@@ -354,8 +348,7 @@ namespace VALVOBEX.QuickView
 			commBytes[1] = RES_INT32;
 
 
-			Byte [] tmpBytes = new Byte[byteCount];
-			tmpBytes = ae.GetBytes ( resString );
+			Byte [] tmpBytes = ae.GetBytes ( resString );
 			int commByteCount = 2;
 			foreach ( Byte thisByte in tmpBytes )
 			{
@@ -449,9 +442,7 @@ namespace VALVOBEX.QuickView
 			commBytes[8] = (byte)0;
 			commBytes[9] = (byte)byteCount;
 
-			Byte [] tmpBytes = new Byte[byteCount];
-
-			tmpBytes = ae.GetBytes ( resString );
+			Byte [] tmpBytes = ae.GetBytes ( resString );
 			int commByteCount = 10;
 			foreach ( Byte thisByte in tmpBytes )
 			{
@@ -556,14 +547,14 @@ namespace VALVOBEX.QuickView
 				{
 					IPAddress cameraAddr = IPAddress.Parse(cameraIP);
 					byte[] replyBuffer = new byte[256];
-					EndPoint tmp = endPt;
+					EndPoint senderEP = endPt;
 					// A fresh socket is bound on each pass and closed afterwards. Datagrams
 					// arriving between close and rebind are not received.
 					listenSocket.Bind(endPt);
 
 					int bytesRead = listenSocket.ReceiveFrom(replyBuffer, 0, 
 													replyBuffer.Length, SocketFlags.None, 
-													ref tmp);
+													ref senderEP);
 
                     // Handlers run on this thread, and the next receive waits until they return.
                     // A handler's exception does not end the listener.

@@ -185,11 +185,11 @@ namespace VALVOBEX.QuickView
 				col.nWidth = col.nXPos + (col.nLength*m_gGfx.MeasureString("W", col.fntText).Width);
 				if ((nCol + 1) < m_nNumOfColumns)
 				{
-					COLUMN col2 = (COLUMN)m_arrOfColumns[nCol + 1];
+					COLUMN colNext = (COLUMN)m_arrOfColumns[nCol + 1];
 					// The next column starts where this one ends, so fonts should be set in column
 					// order from 0.
-					col2.nXPos = col.nWidth;
-					m_arrOfColumns[nCol + 1] = col2;
+					colNext.nXPos = col.nWidth;
+					m_arrOfColumns[nCol + 1] = colNext;
 				}
 				m_arrOfColumns[nCol] = col;
 			}

@@ -63,8 +63,7 @@ namespace VALVOBEX.QuickView
 				string version = GetVersion( fileName );
 				if (version.Length > 0)
 				{
-					string[] versions = null;
-					versions = version.Split(',');
+					string[] versions = version.Split(',');
 					if (versions.GetUpperBound(0) != 3)
 					{
 						versions = version.Split('.');
