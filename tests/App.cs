@@ -40,7 +40,7 @@ namespace Tests
 			return opened;
 		}
 
-		public App(int view = 2, string culture = "en-US")
+		public App(int view = (int)ThumbnailView.VIEW_MEDIUM, string culture = "en-US")
 		{
 			Folder = NewFolder();
 			ThermaRegistry reg = new ThermaRegistry();

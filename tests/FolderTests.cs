@@ -273,12 +273,12 @@ namespace Tests
 			{
 				UltraTreeNode node = Node(app, app.Folder);
 				Point point = app.Tree.PointToScreen(new Point(node.Bounds.X + 5, node.Bounds.Y + node.Bounds.Height / 2));
-				string[] keys = { "Motor.img", "FuseBox.img" };
+				string[] samples = { "Motor.img", "FuseBox.img" };
 				KeyState[] states = { KeyState.LeftMouse, KeyState.LeftMouse | KeyState.CtrlKey };
 				for (int i = 0; i < 2; i++)
 				{
 					string file = Path.Combine(source, "Drop" + i + ".img");
-					File.Move(Path.Combine(source, keys[i]), file);
+					File.Move(Path.Combine(source, samples[i]), file);
 					DataObject data = new DataObject(DataFormats.FileDrop, new string[] { file });
 					DragEventArgs e = new DragEventArgs(data, (int)states[i], point.X, point.Y, DragDropEffects.Copy | DragDropEffects.Move, DragDropEffects.None);
 					Raise(app, "OnDragOver", e);

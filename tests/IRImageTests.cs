@@ -14,7 +14,7 @@ namespace Tests
 	{
 		static App Motor()
 		{
-			App app = new App(4);
+			App app = new App((int)ThumbnailView.VIEW_SINGLEIMAGE);
 			// The registry is shared with other runs: the view is chosen here again
 			app.Click("SingleImage");
 			app.Select("Motor.img");
@@ -44,7 +44,7 @@ namespace Tests
 
 		static Color Pixel(App app, int x, int y)
 		{
-			using (Bitmap bmp = app.IRImage.GetBitmap(1, 1))
+			using (Bitmap bmp = app.IRImage.GetBitmap((int)ThermaIRImage.DIBFLAGS.DIB_IMAGE, 1))
 				return bmp.GetPixel(x, y);
 		}
 
@@ -116,14 +116,14 @@ namespace Tests
 				ThermaListViewItem item = (ThermaListViewItem)app.List.SelectedItems[0];
 				string file = File.ReadAllText(item.FileName);
 				app.Click("RotateRight");
-				Assert.Equal(new Size(120, 160), app.IRImage.GetBitmap(1, 1).Size);
+				Assert.Equal(new Size(120, 160), app.IRImage.GetBitmap((int)ThermaIRImage.DIBFLAGS.DIB_IMAGE, 1).Size);
 				Assert.False(app.IRImage.Modified);
 				Assert.NotEqual(file, File.ReadAllText(item.FileName));
 				for (int i = 0; i < 50 && item.thumbType == ThumbnailType.WAIT; i++)
 					App.Pump(100);
 				Assert.True(item.thumbnailImage.Height > item.thumbnailImage.Width);
 				app.Click("RotateLeft");
-				Assert.Equal(new Size(160, 120), app.IRImage.GetBitmap(1, 1).Size);
+				Assert.Equal(new Size(160, 120), app.IRImage.GetBitmap((int)ThermaIRImage.DIBFLAGS.DIB_IMAGE, 1).Size);
 
 				// HouseWall keeps a fixed scale; AutoAdjust spreads the palette over its temperatures
 				app.Select("HouseWall.img");

@@ -54,7 +54,7 @@ namespace Tests
 		public void SavedSingleImageViewIsShownAtStart()
 		{
 			// PreLoad only checks the saved view's tool; the tool's click applies it
-			using (App app = new App(4))
+			using (App app = new App((int)ThumbnailView.VIEW_SINGLEIMAGE))
 			{
 				Assert.Equal(ThumbnailView.VIEW_SINGLEIMAGE, app.List.ViewType);
 				Assert.False(app.List.Visible);
@@ -157,7 +157,7 @@ namespace Tests
 				w.Write(new byte[] { 0xFF, 0xE1, 0, 46 });
 				w.Write(Encoding.ASCII.GetBytes("Exif\0\0II*\0"));
 				// One IFD entry: tag 0x010e, ASCII, 12 bytes at offset 26
-				w.Write(8); w.Write((short)1); w.Write((short)0x010e); w.Write((short)2); w.Write(12); w.Write(26); w.Write(0);
+				w.Write(8); w.Write((short)1); w.Write((short)ExifExtractor.PropertyTagImageDescription); w.Write((short)ExifExtractor.PropertyTagTypeASCII); w.Write(12); w.Write(26); w.Write(0);
 				w.Write(Encoding.ASCII.GetBytes("Pump motor\0\0"));
 				File.WriteAllBytes(Path.Combine(app.Folder, "Photo.jpg"), jpg.Take(2).Concat(exif.ToArray()).Concat(jpg.Skip(2)).ToArray());
 				app.Click("Refresh");
@@ -169,15 +169,15 @@ namespace Tests
 		[Fact]
 		public void StateMarksLeadTheReadings()
 		{
-			AnalyzeSymbol s = new AnalyzeSymbol("sp1", 1, 0);
+			AnalyzeSymbol s = new AnalyzeSymbol("sp1", (int)AnalysisType.anaPoint, ThermaRegistry.TUNIT_CELSIUS);
 			s.Temp = 36.46;
-			s.TempState = 5;
+			s.TempState = (short)AnalysisResult.arAboveRange;
 			Assert.StartsWith(">36.5", s.TempAsString);
-			s.TempState = 4;
+			s.TempState = (short)AnalysisResult.arBelowRange;
 			Assert.StartsWith("<36.5", s.TempAsString);
-			s.TempState = 1;
+			s.TempState = (short)AnalysisResult.arInvalid;
 			Assert.Equal("INVALID", s.TempAsString);
-			s.TempState = 2;
+			s.TempState = (short)AnalysisResult.arWithinLimits;
 			Assert.StartsWith("36.5 ", s.TempAsString);
 		}
 

@@ -29,7 +29,7 @@ namespace Tests
 		[Fact]
 		public void OptionsUnitsReachTheOpenImages()
 		{
-			ThermaRegistry.SetTemperatureUnit(0);
+			ThermaRegistry.SetTemperatureUnit(ThermaRegistry.TUNIT_CELSIUS);
 			using (App app = new App((int)ThumbnailView.VIEW_SINGLEIMAGE))
 			{
 				try
@@ -39,14 +39,14 @@ namespace Tests
 					Assert.Contains("°C", panel.labelAnalysisValues.Text);
 					App.OnDialog(f => { ((ComboBox)App.Find(f, c => c.Name == "comboBoxTunit")).SelectedIndex = 1; App.Press(f, "OK"); });
 					app.Click("Options");
-					Assert.Equal(1, ThermaRegistry.GetTemperatureUnit());
-					Assert.Equal(1, app.IRImage.TemperatureUnit);
-					Assert.Equal(1, app.Get<ThermaIRImage>("thumbnailIrImage").TemperatureUnit);
+					Assert.Equal(ThermaRegistry.TUNIT_FAHRENHEIT, ThermaRegistry.GetTemperatureUnit());
+					Assert.Equal(ThermaRegistry.TUNIT_FAHRENHEIT, app.IRImage.TemperatureUnit);
+					Assert.Equal(ThermaRegistry.TUNIT_FAHRENHEIT, app.Get<ThermaIRImage>("thumbnailIrImage").TemperatureUnit);
 					Assert.Contains("°F", panel.labelAnalysisValues.Text);
 				}
 				finally
 				{
-					ThermaRegistry.SetTemperatureUnit(0);
+					ThermaRegistry.SetTemperatureUnit(ThermaRegistry.TUNIT_CELSIUS);
 				}
 			}
 		}
