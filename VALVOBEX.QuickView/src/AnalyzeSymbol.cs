@@ -264,9 +264,7 @@ namespace VALVOBEX.QuickView
 		{
 			get
 			{
-				string tempString=string.Empty;
-				
-				tempString = GetTempPrefix();
+				string tempString = GetTempPrefix();
 				// NONE and INVALID are shown as the word alone, with no number or unit. Otherwise
 				// the prefix leads the value: state 5 with 36.46 gives ">36.5", a space, then the
 				// unit text. Math.Round rounds midpoints to even by default, and the decimal
@@ -318,9 +316,7 @@ namespace VALVOBEX.QuickView
 		{
 			get
 			{
-				string minTempString=string.Empty;
-				
-				minTempString = GetMinTempPrefix();
+				string minTempString = GetMinTempPrefix();
 				// Same rule as TempAsString, applied to the minimum value and its own state.
 				if (minTempString != TEMPSTATE_INVALID && minTempString != TEMPSTATE_NONE)
 				{					
@@ -369,9 +365,7 @@ namespace VALVOBEX.QuickView
 		{
 			get
 			{
-				string maxTempString=string.Empty;
-				
-				maxTempString = GetMaxTempPrefix();
+				string maxTempString = GetMaxTempPrefix();
 				// Same rule as TempAsString, applied to the maximum value and its own state.
 				if (maxTempString != TEMPSTATE_INVALID && maxTempString != TEMPSTATE_NONE)
 				{					
@@ -420,9 +414,7 @@ namespace VALVOBEX.QuickView
 		{
 			get
 			{
-				string avgTempString=string.Empty;
-				
-				avgTempString = GetAvgTempPrefix();
+				string avgTempString = GetAvgTempPrefix();
 				// Same rule as TempAsString, applied to the average value and its own state.
 				if (avgTempString != TEMPSTATE_INVALID && avgTempString != TEMPSTATE_NONE)
 				{					

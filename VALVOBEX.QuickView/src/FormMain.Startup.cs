@@ -526,9 +526,9 @@ namespace VALVOBEX.QuickView
             System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(cameraFolder);
             foreach (string filter in this.imageFilters)
             {
-                System.IO.FileInfo[] fi = di.GetFiles(filter);
-                foreach (System.IO.FileInfo fi2 in fi)
-                    fileList.Add(fi2.FullName);
+                System.IO.FileInfo[] files = di.GetFiles(filter);
+                foreach (System.IO.FileInfo fi in files)
+                    fileList.Add(fi.FullName);
             }
 
             if (fileList.Count == 0)
