@@ -132,8 +132,8 @@ namespace Tests
 			p.Emis = 0.55;
 			app.IRImage.SetObjectParameters(p);
 			// Placed further right than it is wide
-			app.Form.Left = app.Form.Width + 10;
-			System.Drawing.Size size = app.Form.Size;
+			app.Form.Location = new System.Drawing.Point(app.Form.Width + 10, 90);
+			System.Drawing.Rectangle bounds = app.Form.Bounds;
 			app.Click("Exit");
 			Assert.False(app.Form.Visible);
 			app.Dispose();
@@ -146,7 +146,7 @@ namespace Tests
 				typeof(FormMain).GetMethod("PreLoad", App.Any).Invoke(form, null);
 				form.Show();
 				App.Pump(1000);
-				Assert.Equal(size, form.Size);
+				Assert.Equal(bounds, form.Bounds);
 				ThermaListView list = (ThermaListView)typeof(FormMain).GetField("listViewImages", App.Any).GetValue(form);
 				Assert.Equal(app.Folder, list.ImageFolder);
 				Assert.Equal(ThumbnailView.VIEW_SINGLEIMAGE, list.ViewType);

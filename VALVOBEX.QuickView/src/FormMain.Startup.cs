@@ -357,6 +357,7 @@ namespace VALVOBEX.QuickView
             if (state == FormWindowState.Normal)
             {
                 Rectangle rect = ThermaRegistry.GetWindowRect();
+                this.StartPosition = FormStartPosition.Manual;   // otherwise Left and Top are not used
                 this.Left   = rect.Left;
                 this.Top    = rect.Top;
                 this.Width  = rect.Width;
