@@ -55,7 +55,10 @@ namespace Tests
 		{
 			// The default printer is CUPS's PDF printer: each job lands in ~/PDF
 			DirectoryInfo pdfs = new DirectoryInfo(Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF"));
-			DateTime start = DateTime.Now.AddSeconds(-1);
+			// An earlier test's jobs finish first; only a PDF not there before is this test's
+			for (int i = 0; i < 100 && Run("lpstat", "-o") != ""; i++)
+				Thread.Sleep(200);
+			string before = pdfs.Exists ? string.Join("\n", Array.ConvertAll(pdfs.GetFiles("*.pdf"), f => f.Name + " " + f.LastWriteTime.Ticks)) : "";
 			using (App app = AllSelected())
 			{
 				// Print still prints after a Print Preview
@@ -68,7 +71,7 @@ namespace Tests
 			for (int i = 0; i < 50 && pdf == null; i++, Thread.Sleep(200))
 				if (pdfs.Exists)
 					foreach (FileInfo file in pdfs.GetFiles("*.pdf"))
-						if (file.LastWriteTime > start)
+						if (!before.Contains(file.Name + " " + file.LastWriteTime.Ticks))
 							pdf = file;
 			Assert.NotNull(pdf);
 			WaitFor(pdf.FullName);
